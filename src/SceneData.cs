@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// 场景数据
+/// </summary>
+public class SceneData
+{
+    public List<string> sceneNames = new List<string>();
+
+    public List<string> requirePrefabs = new List<string>();
+
+    public List<string> requireAudios = new List<string>();
+
+    public List<string> requireUIs = new List<string>();
+
+    public SceneData() { }
+}
