@@ -875,7 +875,7 @@ public class ChapterCom : BaseFSMCom
         iItemContainerList[n].itemCom = itemCom;
         itemCom.belongTo = iItemContainerList[n];
 
-        itemCom.SetScale();
+        itemCom.SetScale(false);
         itemCom.SetDrag(true);
         if (n < launcherItemComNum)
         {
@@ -914,7 +914,7 @@ public class ChapterCom : BaseFSMCom
         iItemContainerList[id].itemCom = itemCom;
         itemCom.belongTo = iItemContainerList[id];
 
-        itemCom.SetScale();
+        itemCom.SetScale(false);
         itemCom.SetDrag(true);
         if (id < launcherItemComNum)
         {

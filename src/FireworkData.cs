@@ -21,9 +21,9 @@ public class FireworkData
 	{
 		FireworkData data = new FireworkData();
 		
-		data.Id = r.Pull<int>(data.Id);
-		data.Type = r.Pull<int>(data.Type);
-		data.PrefabImg = r.Pull<string>();
+		data.Id = r.Pull(data.Id);
+		data.Type = r.Pull(data.Type);
+		data.PrefabImg = r.Pull();
 		return data;
 	}
 

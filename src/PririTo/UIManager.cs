@@ -332,7 +332,7 @@ namespace PririTo
             // keep the name as given, and Get(string) compares it case-sensitively.
             if (cacheMgr.GetResource(name.ToLower()) != null)
             {
-                go = GameObject.Instantiate(cacheMgr.GetResource(name.ToLower()));
+                go = (GameObject)GameObject.Instantiate(cacheMgr.GetResource(name.ToLower()));
             }
             else
             {

@@ -1,0 +1,148 @@
+// Stand-in for UnityEngine.UI and UnityEngine.Events (Unity UI): Graphic, Image, Text, Selectable,
+// Button, Slider, CanvasScaler, GraphicRaycaster, ScrollRect, layout groups (nothing is drawn or
+// laid out: they hold data), UnityEvent and UnityAction.
+using System;
+using System.Collections.Generic;
+using UnityEngine.EventSystems;
+using UnityEngine.Events;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public abstract partial class UnityEventBase
+    {
+        internal abstract UnityEventBase CloneEvent();
+    }
+
+    public partial class UnityEvent : UnityEventBase
+    {
+        [NonSerialized] List<UnityAction> m_Calls = new List<UnityAction>();
+        public void AddListener(UnityAction call) { m_Calls.Add(call); }
+        public void RemoveListener(UnityAction call) { m_Calls.RemoveAll(c => c.Equals(call)); }
+        public void RemoveAllListeners() { m_Calls.Clear(); }
+        public void Invoke() { foreach (UnityAction c in m_Calls.ToArray()) c(); }
+
+        // Instantiate: a new event of the same class with a copy of the listener list.
+        internal override UnityEventBase CloneEvent()
+        {
+            var e = (UnityEvent)Activator.CreateInstance(GetType(), true);
+            e.m_Calls = new List<UnityAction>(m_Calls);
+            return e;
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public abstract partial class Graphic : MonoBehaviour
+    {
+        [NonSerialized] Material m_DefaultMaterial;
+        Material m_Material;
+        public Color color { get; set; } = Color.white;
+        public bool raycastTarget { get; set; } = true;
+        // Never null: a fresh Material per Graphic unless one is set.
+        public Material material
+        {
+            get => m_Material ?? (m_DefaultMaterial ?? (m_DefaultMaterial = new Material { m_Name = "Default UI Material" }));
+            set => m_Material = value;
+        }
+        public RectTransform rectTransform => (RectTransform)transform;
+        public Canvas canvas => GetComponentInParent<Canvas>();
+        public virtual void SetNativeSize() { }
+    }
+
+    public partial class Image : Graphic
+    {
+        public enum Type { Simple, Sliced, Tiled, Filled }
+        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
+
+        Sprite m_OverrideSprite;
+        float m_FillAmount = 1;
+        public Sprite sprite { get; set; }
+        // Reads as the sprite shown: the override if set, else sprite.
+        public Sprite overrideSprite { get => m_OverrideSprite != null ? m_OverrideSprite : sprite; set => m_OverrideSprite = value; }
+        public Type type { get; set; }
+        public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
+        public float fillAmount { get => m_FillAmount; set => m_FillAmount = Mathf.Clamp01(value); }
+        public bool preserveAspect { get; set; }
+    }
+
+    public partial class Text : Graphic
+    {
+        string m_Text = "";
+        public string text { get => m_Text; set => m_Text = value ?? ""; }
+        public int fontSize { get; set; } = 14;
+        public Font font { get; set; }
+    }
+
+    public partial class Selectable : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
+    {
+        public bool interactable { get; set; } = true;
+        public Graphic targetGraphic { get; set; }
+        public virtual bool IsInteractable() => interactable;
+        public virtual void OnPointerDown(PointerEventData eventData) { }
+        public virtual void OnPointerUp(PointerEventData eventData) { }
+        public virtual void OnPointerEnter(PointerEventData eventData) { }
+        public virtual void OnPointerExit(PointerEventData eventData) { }
+    }
+
+    public partial class Button : Selectable, IPointerClickHandler, ISubmitHandler
+    {
+        public partial class ButtonClickedEvent : UnityEvent { }
+
+        ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
+
+        void Press()
+        {
+            if (isActiveAndEnabled && IsInteractable()) m_OnClick.Invoke();
+        }
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (eventData.button == PointerEventData.InputButton.Left) Press();
+        }
+
+        public virtual void OnSubmit(BaseEventData eventData) { Press(); }
+    }
+
+    public partial class Slider : Selectable
+    {
+        float m_Value;
+        public float minValue { get; set; }
+        public float maxValue { get; set; } = 1;
+        public float value { get => m_Value; set => m_Value = Mathf.Clamp(value, minValue, maxValue); }
+    }
+
+    public partial class ScrollRect : MonoBehaviour { }
+
+    public abstract partial class LayoutGroup : MonoBehaviour { }
+    public abstract partial class HorizontalOrVerticalLayoutGroup : LayoutGroup
+    {
+        public float spacing { get; set; }
+    }
+    public partial class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
+    public partial class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
+    public partial class GridLayoutGroup : LayoutGroup { }
+
+    public partial class CanvasScaler : MonoBehaviour
+    {
+        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
+        public ScaleMode uiScaleMode { get; set; }
+        public Vector2 referenceResolution { get; set; } = new Vector2(800, 600);
+        public float matchWidthOrHeight { get; set; }
+        public float scaleFactor { get; set; } = 1;
+        public float referencePixelsPerUnit { get; set; } = 100;
+    }
+
+    // Holds its settings; the hit test itself is EventSystem.RaycastAll (one for all canvases).
+    public partial class GraphicRaycaster : BaseRaycaster
+    {
+        public enum BlockingObjects { None = 0, TwoD = 1, ThreeD = 2, All = 3 }
+        protected LayerMask m_BlockingMask = -1;
+        public bool ignoreReversedGraphics { get; set; } = true;
+        public BlockingObjects blockingObjects { get; set; }
+        public override Camera eventCamera => GetComponent<Canvas>()?.worldCamera;
+    }
+}
