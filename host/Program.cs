@@ -98,7 +98,7 @@ public static class Program
         Image image = t.GetComponent<Image>();
         if (image != null)
         {
-            if (image.sprite != null) sb.Append(" sprite=").Append(image.sprite.name);
+            if (image.overrideSprite != null) sb.Append(" sprite=").Append(image.overrideSprite.name);
             if (image.fillAmount != 1f) sb.Append(" fill=").Append(image.fillAmount.ToString("0.##", CultureInfo.InvariantCulture));
         }
         Slider slider = t.GetComponent<Slider>();

@@ -32,13 +32,13 @@ public class GameADManager : ADManager {
 	/// 展示插屏广告
 	/// </summary>
 	public void ShowIAD() {
-        ShowInterstitialAD("YOUR_INTERSTITIAL_AD_ID");
+        ShowInterstitialAD(Const.INTERSTITIAL_AD1);
     }
     /// <summary>
 	/// 展示视频广告
 	/// </summary>
 	public void ShowRAD(Action<bool> cb, string evtName) {
-        ShowRewardVideoAD("YOUR_REWARD_VIDEO_AD_ID", (flag) => {
+        ShowRewardVideoAD(Const.REWARD_VIDEO_AD1, (flag) => {
 			// The callback and analytics event fire only on a completed view; on failure or skip
 			// cb is never called.
 			if (flag) {
@@ -49,11 +49,11 @@ public class GameADManager : ADManager {
     }
 
     public bool IsIADReady() {
-        return IsInterstitialADReady("YOUR_INTERSTITIAL_AD_ID");
+        return IsInterstitialADReady(Const.INTERSTITIAL_AD1);
     }
     
 
     public bool IsRADReady() {
-        return IsRewardADReady("YOUR_REWARD_VIDEO_AD_ID");
+        return IsRewardADReady(Const.REWARD_VIDEO_AD1);
     }
 }

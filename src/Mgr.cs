@@ -82,7 +82,7 @@ public class Mgr {
             "YOUR_BANNER_AD_UNIT_ID",
         };
         List<string> interstitialIdList = new List<string>() { "YOUR_INTERSTITIAL_AD_UNIT_ID" };
-        List<string> rewardedVideoIdList = new List<string>() { "YOUR_REWARDED_VIDEO_AD_UNIT_ID" };
+        List<string> rewardedVideoIdList = new List<string>() { Const.REWARD_VIDEO_AD1 };
         Add(adMgr = new GameADManager(bannerIdList, interstitialIdList, rewardedVideoIdList));
         Add(audioMgr = new GameAudioManager(assetMgr, saveMgr));
         Add(analyMgr = new AnalyticsManager());

@@ -43,7 +43,7 @@ namespace PririTo
         /// </summary>
         public void LoadFromWeb(string url, string savePath, Action<float> progressCb, Action<string> cb, Action<string> errCb)
         {
-            Start(url, UnityWebRequest.Get(url), progressCb, (req) =>
+            StartLoad(url, UnityWebRequest.Get(url), progressCb, (req) =>
             {
                 File.WriteAllBytes(savePath, req.downloadHandler.data);
                 cb(savePath);
@@ -58,12 +58,12 @@ namespace PririTo
 
         public void StopLoadFromWeb(string url)
         {
-            Stop(url);
+            StopLoad(url);
         }
 
         public void StopLoadFromWeb(List<string> url)
         {
-            url.ForEach(Stop);
+            url.ForEach(StopLoad);
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace PririTo
         /// </summary>
         public void LoadFromLocal(string path, eAssetType type, Action<float> progressCb, Action<System.Object> cb, Action<string> errCb)
         {
-            Start(path, UnityWebRequest.Get("file://" + path), progressCb, (req) => cb(req), errCb);
+            StartLoad(path, UnityWebRequest.Get("file://" + path), progressCb, (req) => cb(req), errCb);
         }
 
         public void LoadFromLocal(List<string> paths, List<eAssetType> types, Action<float> progressCb, Action<List<System.Object>> cb, Action<string> errCb)
@@ -82,20 +82,20 @@ namespace PririTo
 
         public void StopLoadFromLocal(string url)
         {
-            Stop(url);
+            StopLoad(url);
         }
 
         public void StopLoadFromLocal(List<string> url)
         {
-            url.ForEach(Stop);
+            url.ForEach(StopLoad);
         }
 
-        void Start(string key, UnityWebRequest req, Action<float> progressCb, Action<UnityWebRequest> cb, Action<string> errCb)
+        void StartLoad(string key, UnityWebRequest req, Action<float> progressCb, Action<UnityWebRequest> cb, Action<string> errCb)
         {
             m_loads[key] = SupportBehavior.inst.StartCoroutine(RunRequest(key, req, progressCb, cb, errCb));
         }
 
-        void Stop(string key)
+        void StopLoad(string key)
         {
             Coroutine c;
             if (m_loads.TryGetValue(key, out c))

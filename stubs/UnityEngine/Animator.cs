@@ -51,13 +51,7 @@ namespace UnityEngine
         }
     }
 
-    public partial struct AnimatorStateInfo
-    {
-        internal string m_Name;
-        internal float m_Length;
-        public bool IsName(string name) => name == m_Name;
-        public float length => m_Length;
-    }
+    public partial struct AnimatorStateInfo { }
 
     public abstract partial class StateMachineBehaviour : ScriptableObject
     {
@@ -143,7 +137,7 @@ namespace UnityEngine
 
         void Callbacks(RuntimeAnimatorController.State s, bool enter)
         {
-            var info = new AnimatorStateInfo { m_Name = s.name, m_Length = s.length };
+            var info = new AnimatorStateInfo();
             foreach (StateMachineBehaviour b in m_Behaviours[s.name])
             {
                 try

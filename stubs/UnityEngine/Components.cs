@@ -70,19 +70,6 @@ namespace UnityEngine
         public int cullingMask { get; set; } = -1;
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Color backgroundColor { get; set; }
-
-        // The first enabled camera tagged MainCamera on an active scene object.
-        public static Camera main
-        {
-            get
-            {
-                foreach (Camera c in Object.FindObjectsOfType<Camera>()) if (c.enabled && c.gameObject.tag == "MainCamera") return c;
-                return null;
-            }
-        }
-
-        public Vector3 WorldToScreenPoint(Vector3 position) => ScreenMap.ToScreen(position);
-        public Vector3 ScreenToWorldPoint(Vector3 position) => ScreenMap.ToWorld(position);
     }
 
     public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
@@ -99,9 +86,7 @@ namespace UnityEngine
 
     public partial class Renderer : Component
     {
-        public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
     }
 
     public partial class SkinnedMeshRenderer : Renderer { }
@@ -120,8 +105,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public float volume { get; set; } = 1;
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
         [NonSerialized] bool m_Playing;
         [NonSerialized] int m_PlayFrame;
 
@@ -133,27 +116,9 @@ namespace UnityEngine
     }
 
     // 2D physics is not simulated; these are plain components.
-    public partial class Collider2D : Behaviour
-    {
-        public bool isTrigger { get; set; }
-    }
-    public partial class BoxCollider2D : Collider2D
-    {
-        public Vector2 size { get; set; } = Vector2.one;
-    }
-    public partial class CircleCollider2D : Collider2D
-    {
-        public float radius { get; set; } = 0.5f;
-    }
-    public sealed partial class Rigidbody2D : Component
-    {
-        public float gravityScale { get; set; } = 1;
-    }
+    public partial class Collider2D : Behaviour { }
+    public sealed partial class Rigidbody2D : Component { }
     public partial class Collision2D { }
 
-    public partial class AndroidJavaObject : IDisposable
-    {
-        public AndroidJavaObject(string className, params object[] args) { }
-        public void Dispose() { }
-    }
+    public partial class AndroidJavaObject { }
 }

@@ -65,7 +65,8 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            for (float t = 0; t < seconds - 1e-5f; t += FixedStep) Step(FixedStep);
+            int frames = (int)Math.Ceiling(seconds / FixedStep - 1e-3);
+            for (int i = 0; i < frames; i++) Step(FixedStep);
         }
 
         // One frame: scene loads asked for earlier, Start, Update, coroutines, Invoke, FixedUpdate,
@@ -75,9 +76,8 @@ namespace UnityEngine
             Time.frameCount++;
             Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
-            Time.unscaledTime += dt;
-            Time.realtimeSinceStartup += dt;
-            Time.time += Time.deltaTime;
+            Time.m_Unscaled += dt;
+            Time.m_Time += Time.deltaTime;
 
             foreach (var load in pendingLoads.ToArray())
             {
@@ -323,7 +323,6 @@ namespace UnityEngine
                 c.m_Wait = y;
                 c.m_Frame = Time.frameCount;
                 if (y is WaitForSeconds w) c.m_Until = Time.time + w.m_Seconds;
-                if (y is WaitForSecondsRealtime r) c.m_Until = Time.realtimeSinceStartup + r.m_Seconds;
                 return;
             }
         }
@@ -335,7 +334,6 @@ namespace UnityEngine
             switch (c.m_Wait)
             {
                 case WaitForSeconds _: return Time.time >= c.m_Until;
-                case WaitForSecondsRealtime _: return Time.realtimeSinceStartup >= c.m_Until;
                 case AsyncOperation op: return op.isDone;
                 case WWW www: return www.isDone;
                 case Coroutine other: return other.m_Done;
@@ -363,12 +361,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
-    public partial class WaitForSecondsRealtime
-    {
-        internal float m_Seconds;
-        public WaitForSecondsRealtime(float time) { m_Seconds = time; }
-    }
-
     public sealed partial class WaitForFixedUpdate : YieldInstruction { }
 
     public partial class AsyncOperation : YieldInstruction
@@ -379,14 +371,15 @@ namespace UnityEngine
         public virtual float progress => m_Progress;
     }
 
-    // Simulated clock: EngineLoop.Step advances it.
+    // Simulated clock: EngineLoop.Step advances it (kept in double, read as float).
     public static partial class Time
     {
+        internal static double m_Time, m_Unscaled;
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
-        public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
-        public static float realtimeSinceStartup { get; internal set; }
+        public static float time => (float)m_Time;
+        public static float unscaledTime => (float)m_Unscaled;
+        public static float realtimeSinceStartup => (float)m_Unscaled;
         public static int frameCount { get; internal set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;

@@ -28,35 +28,28 @@ namespace UnityEngine.EventSystems
     {
         public enum InputButton { Left = 0, Right = 1, Middle = 2 }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public int pointerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 pressPosition { get; set; }
         public Vector2 delta { get; set; }
         public GameObject pointerEnter { get; set; }
         public GameObject pointerPress { get; set; }
-        public GameObject rawPointerPress { get; set; }
         public GameObject pointerDrag { get; set; }
         public RaycastResult pointerCurrentRaycast { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
         public InputButton button { get; set; }
         public int clickCount { get; set; }
-        public float clickTime { get; set; }
         public bool eligibleForClick { get; set; }
         public bool dragging { get; set; }
         public Camera pressEventCamera => pointerPressRaycast.module?.eventCamera;
-        public Camera enterEventCamera => pointerCurrentRaycast.module?.eventCamera;
     }
 
     public partial struct RaycastResult
     {
         public GameObject gameObject { get; set; }
         public BaseRaycaster module;
-        public float distance;
         public int depth;
         public int sortingOrder;
         public Vector2 screenPosition;
-        public Vector3 worldPosition;
-        public bool isValid => module != null && gameObject != null;
     }
 
     public abstract partial class BaseRaycaster : MonoBehaviour
@@ -116,7 +109,7 @@ namespace UnityEngine.EventSystems
                         hits.Add(new RaycastResult
                         {
                             gameObject = go, module = go.GetComponentInParent<BaseRaycaster>(), depth = order,
-                            sortingOrder = sortCanvas.sortingOrder, screenPosition = screen, worldPosition = world,
+                            sortingOrder = sortCanvas.sortingOrder, screenPosition = screen,
                         });
                     }
                 }
@@ -222,7 +215,6 @@ namespace UnityEngine.EventSystems
                         ExecuteEvents.Execute(ped.pointerPress, ped, ExecuteEvents.pointerUpHandler);
                         ped.eligibleForClick = false;
                         ped.pointerPress = null;
-                        ped.rawPointerPress = null;
                     }
                     ExecuteEvents.Execute(ped.pointerDrag, ped, ExecuteEvents.beginDragHandler);
                     ped.dragging = true;
@@ -249,10 +241,8 @@ namespace UnityEngine.EventSystems
             GameObject go = hit.gameObject;
             ped.eligibleForClick = true;
             ped.clickCount = 1;
-            ped.clickTime = Time.unscaledTime;
             GameObject pressed = ExecuteEvents.ExecuteHierarchy(go, ped, ExecuteEvents.pointerDownHandler);
             ped.pointerPress = pressed != null ? pressed : ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
-            ped.rawPointerPress = go;
             ped.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(go);
             if (ped.pointerDrag != null) ExecuteEvents.Execute(ped.pointerDrag, ped, ExecuteEvents.initializePotentialDrag);
             return ped;
@@ -272,7 +262,6 @@ namespace UnityEngine.EventSystems
                 ExecuteEvents.ExecuteHierarchy(over, ped, ExecuteEvents.dropHandler);
             ped.eligibleForClick = false;
             ped.pointerPress = null;
-            ped.rawPointerPress = null;
             if (ped.pointerDrag != null && ped.dragging) ExecuteEvents.Execute(ped.pointerDrag, ped, ExecuteEvents.endDragHandler);
             ped.dragging = false;
             ped.pointerDrag = null;

@@ -203,14 +203,9 @@ namespace UnityEngine
         {
             foreach (EngineLoop.Invocation i in EngineLoop.invokes) if ((object)i.owner == this) i.cancelled = true;
         }
-
-        public void CancelInvoke(string methodName)
-        {
-            foreach (EngineLoop.Invocation i in EngineLoop.invokes) if ((object)i.owner == this && i.method == methodName) i.cancelled = true;
-        }
     }
 
-    public partial class Transform : Component, IEnumerable
+    public partial class Transform : Component
     {
         [NonSerialized] internal Transform m_Parent;
         [NonSerialized] internal List<Transform> m_Children = new List<Transform>();
@@ -294,7 +289,6 @@ namespace UnityEngine
             s.Insert(Math.Max(0, Math.Min(index, s.Count)), this);
         }
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
 
         // Relative path "A/B/C" over direct children (inactive ones too).
         public Transform Find(string n)
@@ -309,8 +303,6 @@ namespace UnityEngine
             }
             return t;
         }
-
-        public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
     }
 
     // Every GameObject's transform is a RectTransform. localPosition is the pivot's position in

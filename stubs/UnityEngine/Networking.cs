@@ -84,8 +84,7 @@ namespace UnityEngine
     public partial class WWW
     {
         readonly Fetch m_Fetch;
-        public WWW(string url) { this.url = url; m_Fetch = new Fetch(url); }
-        public string url { get; }
+        public WWW(string url) { m_Fetch = new Fetch(url); }
         public bool isDone => m_Fetch.isDone;
         public float progress => isDone ? 1 : 0;
         public byte[] bytes => m_Fetch.data ?? new byte[0];

@@ -44,7 +44,8 @@ namespace UnityEngine
         {
             if (IsNull(obj)) return;
             if (obj is GameObject go) EngineLoop.DestroyNow(go);
-            else if (obj is Component c && !(c is Transform)) EngineLoop.DestroyComponentNow(c);
+            else if (obj is Transform) Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
+            else if (obj is Component c) EngineLoop.DestroyComponentNow(c);
             else obj.m_Destroyed = true;
         }
 

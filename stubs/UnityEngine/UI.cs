@@ -57,7 +57,7 @@ namespace UnityEngine.UI
         public enum Type { Simple, Sliced, Tiled, Filled }
         public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 
-        Sprite m_OverrideSprite;
+        [NonSerialized] Sprite m_OverrideSprite;
         float m_FillAmount = 1;
         public Sprite sprite { get; set; }
         // Reads as the sprite shown: the override if set, else sprite.
@@ -76,15 +76,13 @@ namespace UnityEngine.UI
         public Font font { get; set; }
     }
 
-    public partial class Selectable : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler
+    public partial class Selectable : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     {
         public bool interactable { get; set; } = true;
         public Graphic targetGraphic { get; set; }
         public virtual bool IsInteractable() => interactable;
         public virtual void OnPointerDown(PointerEventData eventData) { }
         public virtual void OnPointerUp(PointerEventData eventData) { }
-        public virtual void OnPointerEnter(PointerEventData eventData) { }
-        public virtual void OnPointerExit(PointerEventData eventData) { }
     }
 
     public partial class Button : Selectable, IPointerClickHandler, ISubmitHandler
@@ -118,13 +116,9 @@ namespace UnityEngine.UI
     public partial class ScrollRect : MonoBehaviour { }
 
     public abstract partial class LayoutGroup : MonoBehaviour { }
-    public abstract partial class HorizontalOrVerticalLayoutGroup : LayoutGroup
-    {
-        public float spacing { get; set; }
-    }
+    public abstract partial class HorizontalOrVerticalLayoutGroup : LayoutGroup { }
     public partial class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
     public partial class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
-    public partial class GridLayoutGroup : LayoutGroup { }
 
     public partial class CanvasScaler : MonoBehaviour
     {
