@@ -85,6 +85,7 @@ public class Mgr {
         List<string> rewardedVideoIdList = new List<string>() { Const.REWARD_VIDEO_AD1 };
         Add(adMgr = new GameADManager(bannerIdList, interstitialIdList, rewardedVideoIdList));
         Add(audioMgr = new GameAudioManager(assetMgr, saveMgr));
+        Add(tutorialMgr = new TutorialManager(saveMgr));
         Add(analyMgr = new AnalyticsManager());
 
         // Runs InitUpdate every frame. currentNode is set only after all managers are added, so

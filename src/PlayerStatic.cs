@@ -16,9 +16,8 @@ public class PlayerStatic
         PlayerRecordInfo info = Mgr.saveMgr.Load<PlayerRecordInfo>();
         info.rewardVideoWatchedNum++;
         DateTime preTime = TimeUtils.GetDateTime(info.lastWatchADTime);
-        // Only a gap of two whole days or more resets the daily count. Days truncates, so a gap of
-        // 30 or 47 hours gives 1 and the count keeps climbing.
-        if (TimeUtils.GetTimeSub(DateTime.Now, preTime).Days > 1)
+        // The first watch on a later calendar day than the last watch starts the daily count again.
+        if (preTime.Date < DateTime.Now.Date)
         {
             info.watchVideoNumToday = 1;
         }
@@ -26,6 +25,7 @@ public class PlayerStatic
         {
             info.watchVideoNumToday++;
         }
+        info.lastWatchADTime = TimeUtils.GetDateTimeStr();
 
         Mgr.saveMgr.Save<PlayerRecordInfo>(info);
     }

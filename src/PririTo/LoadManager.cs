@@ -39,12 +39,13 @@ namespace PririTo
         }
 
         /// <summary>
-        /// Saves what url returns to savePath, then cb(savePath).
+        /// Saves what url returns to savePath (its folder made if missing), then cb(savePath).
         /// </summary>
         public void LoadFromWeb(string url, string savePath, Action<float> progressCb, Action<string> cb, Action<string> errCb)
         {
             StartLoad(url, UnityWebRequest.Get(url), progressCb, (req) =>
             {
+                Directory.CreateDirectory(Path.GetDirectoryName(savePath));
                 File.WriteAllBytes(savePath, req.downloadHandler.data);
                 cb(savePath);
             }, errCb);

@@ -67,7 +67,7 @@ namespace PririTo
                     loadMgr.LoadFromLocal(path, eAssetType.Text, (progress) => {}, (obj) => {
                         var str = Encoding.UTF8.GetString(((UnityWebRequest)obj).downloadHandler.data);
                         var strA = str.Split('\n');
-                        var dataStr = DateTime.Now.ToString("yyyymmddhhmmss");
+                        var dataStr = DateTime.Now.ToString("yyyyMMddHHmmss");
                         var files = new List<UpdateFile>();
                         for (int i = 0; i < strA.Length; i++)
                         {
