@@ -104,7 +104,11 @@ public static class Program
         Slider slider = t.GetComponent<Slider>();
         if (slider != null) sb.Append(" slider=").Append(slider.value.ToString("0.##", CultureInfo.InvariantCulture));
         AudioSource audio = t.GetComponent<AudioSource>();
-        if (audio != null && audio.isPlaying && audio.clip != null) sb.Append(" playing=").Append(audio.clip.name);
+        if (audio != null && audio.isPlaying && audio.clip != null)
+        {
+            sb.Append(" playing=").Append(audio.clip.name);
+            if (audio.volume != 1f) sb.Append(" volume=").Append(audio.volume.ToString("0.##", CultureInfo.InvariantCulture));
+        }
         Console.WriteLine(sb.ToString());
         for (int i = 0; i < t.childCount; i++)
         {

@@ -1,6 +1,7 @@
 using UnityEngine;
 /// <summary>
-/// Every method body is empty, so calls neither schedule nor clear any reminder.
+/// Hands each reminder (title, text, delay in seconds, repeat interval) and the clearing to the
+/// phone's local notification service.
 /// </summary>
 public class NotificationUtils
 {
@@ -9,17 +10,21 @@ public class NotificationUtils
     }
     public static void AddNotificationRepeatHourAfterSec(string title, string context, long sec)
     {
+        Notifications.LocalNotifications.Schedule(title, context, sec, 60 * 60);
     }
 
     public static void AddNotificationRepeatMinAfterSec(string title, string context, long sec)
     {
+        Notifications.LocalNotifications.Schedule(title, context, sec, 60);
     }
 
     public static void AddNotificationRepeatDayAfterSec(string title, string context, long sec)
     {
+        Notifications.LocalNotifications.Schedule(title, context, sec, 24 * 60 * 60);
     }
 
     public static void ClearAllNotification()
     {
+        Notifications.LocalNotifications.ClearAll();
     }
 }

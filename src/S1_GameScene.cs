@@ -24,6 +24,7 @@ public class S1_GameScene : MonoBehaviour
     {
         //设置默认配置标识
         SetDefaultAudioSetting();
+        LoadNotification();
     }
 
     private void LoadNotification()
