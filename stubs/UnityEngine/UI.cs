@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.UI and UnityEngine.Events (Unity UI): Graphic, Image, Text, Selectable,
-// Button, Slider, CanvasScaler, GraphicRaycaster, ScrollRect, layout groups (nothing is drawn or
-// laid out: they hold data), UnityEvent and UnityAction.
+// Button, Slider, CanvasScaler, GraphicRaycaster, ScrollRect (nothing is drawn), the horizontal
+// and vertical layout groups (they place their children), UnityEvent and UnityAction.
 using System;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
@@ -115,8 +115,36 @@ namespace UnityEngine.UI
 
     public partial class ScrollRect : MonoBehaviour { }
 
-    public abstract partial class LayoutGroup : MonoBehaviour { }
-    public abstract partial class HorizontalOrVerticalLayoutGroup : LayoutGroup { }
+    // Lays out its active direct children each frame, as Unity does before drawing, in the
+    // smallest form the views use: upper-left alignment, no padding, each child keeps its sizeDelta
+    // (child control and force expand off), stacked along the axis with 'spacing' between them.
+    public abstract partial class LayoutGroup : MonoBehaviour
+    {
+        internal virtual void SetLayout() { }
+        void LateUpdate() { SetLayout(); }
+    }
+
+    public abstract partial class HorizontalOrVerticalLayoutGroup : LayoutGroup
+    {
+        public float spacing { get; set; }
+
+        internal override void SetLayout()
+        {
+            Rect r = ((RectTransform)transform).rect;
+            bool vertical = this is VerticalLayoutGroup;
+            float at = 0;
+            foreach (Transform t in transform.m_Children)
+            {
+                if (!t.gameObject.activeSelf) continue;
+                var c = (RectTransform)t;
+                Vector2 s = c.sizeDelta, p = c.pivot;
+                c.anchoredPosition = vertical
+                    ? new Vector2(r.xMin + s.x * p.x, r.yMax - at - s.y * (1 - p.y))
+                    : new Vector2(r.xMin + at + s.x * p.x, r.yMax - s.y * (1 - p.y));
+                at += (vertical ? s.y : s.x) + spacing;
+            }
+        }
+    }
     public partial class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
     public partial class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
 
