@@ -197,7 +197,6 @@ public class ShopFireworkItemCom : MonoBehaviour {
 		bool flag = (bool) args[1];
 		if (flag) {
 			Mgr.audioMgr.PlayBuyClip ();
-			firework.ownNum++;
 			if (buyBtnState == BuyBtnState.Unlock) {
 				if (SaveStatic.GetCoin () >= SaveStatic.GetFireworkCost (firework, reduceCost)) {
 					buyBtn.interactable = true;
