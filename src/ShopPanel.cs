@@ -114,8 +114,10 @@ public class ShopPanel : UIObject
         // so level 2 appears as item 3.
         int rdIndex = SaveStatic.GetAddOfflineShopLv();
         int rcIndex = SaveStatic.GetReduceCostShopLv();
-        CreateItem(ShopTotalItemType.AddReward, rdIndex);
-        CreateItem(ShopTotalItemType.ReduceCost, rcIndex);
+        if (rdIndex < rdArray.Length)
+            CreateItem(ShopTotalItemType.AddReward, rdIndex);
+        if (rcIndex < rcArray.Length)
+            CreateItem(ShopTotalItemType.ReduceCost, rcIndex);
         for (int i = 0; i < rdIndex; i++)
         {
             CreateItem(ShopTotalItemType.AddReward, i);
