@@ -408,8 +408,9 @@ public class SaveStatic
             default:
                 break;
         }
-        // Every entry is scaled by 7.5. For example, id 1 gives 4 * 1.5 * 5 = 30.
-        offline = (long)(offline * 1.5f * 5);
+        // Every entry is scaled by 7.5 and raised by the Earnings upgrade. For example, id 1 gives
+        // 4 * 1.5 * 5 = 30, or 31 at Earnings level 1 (+5%).
+        offline = (long)(offline * 1.5f * 5 * (1 + GetAddOfflineShopResult(GetAddOfflineShopLv())));
         return offline;
     }
 
