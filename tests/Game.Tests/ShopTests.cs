@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.RegularExpressions;
+using PririTo;
+using Xunit;
+
+// Issue 6: the shop (tabs, buying from the list, upgrades by video, the ad upgrade offer and the
+// free newest firework), played through the host from a finished-tutorial save.
+public class ShopTests
+{
+    const string Shop = "UI/UIRoot/ShopPanel";
+    const string Content = Shop + "/Middle/ShopArea/Viewport/Content";
+    const string Row = Content + "/ShopFireworkItem(Clone)";
+    const string Open = "click UI/UIRoot/MainPanel/Bottom/UpgradeBtn\nwait 1\n";
+
+    // A host with a save past both tutorials; 'set' changes the defaults before it is written.
+    static HostRun Game(Action<PlayerInfo> set)
+    {
+        var host = new HostRun();
+        var p = new PlayerInfo();
+        p.InitDefault();
+        p.isFinishForceGuide = true;
+        p.forceGuideStep = 22;
+        p.isFinishAdsGuide = true;
+        p.needToJudgeShowShopGuide = false;
+        p.coin = 1000000;
+        p.level = 10;
+        for (int i = 1; i <= 20; i++) p.fireworkList.Add(new Firework { id = i });
+        set(p);
+        Directory.CreateDirectory(host.DataPath);
+        IOHelper.SetData(Path.Combine(host.DataPath, "playerinfo.sav"), p);
+        return host;
+    }
+
+    static PlayerInfo Saved(HostRun host) => IOHelper.GetData<PlayerInfo>(Path.Combine(host.DataPath, "playerinfo.sav"));
+
+    static int Count(string s, string part) => Regex.Matches(s, Regex.Escape(part)).Count;
+
+    // What each 'show PATH' printed, in order.
+    static List<string> Shows(string path, string output)
+    {
+        var list = new List<string>();
+        for (int at = 0; (at = output.IndexOf("== show " + path + "\n", at, StringComparison.Ordinal)) >= 0; at++)
+            list.Add(output.Substring(at, output.IndexOf("== end", at, StringComparison.Ordinal) - at));
+        return list;
+    }
+
+    [Fact]
+    public void OpenShopSwitchTabsAndClose()
+    {
+        // Earnings at its last level: the Shop tab has no row in progress for it (it threw before).
+        HostRun host = Game(p => { p.currentItemType = ItemType.Five; p.addOfflineShop = 10; });
+        string o = host.Play(Open + "show " + Shop + "\nclick " + Shop + "/Middle/TypeGroup/Shop/ShopBtn\nwait 1\nshow " + Content +
+            "\nclick " + Shop + "/Middle/TypeGroup/Firework/FireworkBtn\nwait 1\nshow " + Content +
+            "\nclick " + Shop + "/Middle/CloseBtn\nwait 1\nshow UI/UIRoot");
+        Assert.DoesNotContain("[Exception]", o);
+        string first = Shows(Shop, o)[0];
+        Assert.Contains("Up/Coin/Bg/CoinTxt text=\"1M\"", first);
+        Assert.Contains("Up/Level/LvText text=\"10\"", first);
+        Assert.Contains("CoinPerMinText text=\"0/s\"", first);
+        Assert.Contains("FireworkBtn/FireworkPressed", first);
+        Assert.Equal(20, Count(first, "/Name text=\"No."));
+        Assert.Contains(Row + "/BuyBtn/Unlock/Text text=\"100\"", first); // No.01..03 buyable
+        Assert.Equal(3, Count(first, "/BuyBtn/Unlock/Text"));
+        Assert.Equal(2, Count(first, "/BuyBtn/Show\n"));                 // No.04, No.05 shown
+        Assert.Contains("Icon sprite=cannon_6_unlock", first);            // No.06.. locked
+        List<string> tabs = Shows(Content, o);
+        string shopTab = tabs[0];
+        Assert.Equal(0, Count(shopTab, "ShopFireworkItem"));
+        Assert.Equal(10, Count(shopTab, "Name text=\"Earnings(Lv."));
+        Assert.Equal(10, Count(shopTab, "Name text=\"Discount(Lv."));
+        Assert.Contains(Content + "/ShopSpeedItem(Clone)/Unlock/BuyBtn/Text text=\"0/1\"", shopTab);
+        Assert.Equal(1, Count(shopTab, "/Unlock/BuyBtn/Text"));          // all Earnings levels got
+        string back = tabs[1];
+        Assert.Equal(20, Count(back, "/Name text=\"No."));
+        Assert.Equal(0, Count(back, "Earnings"));
+        Assert.DoesNotContain("ShopPanel", Shows("UI/UIRoot", o)[0]);
+    }
+
+    [Fact]
+    public void BuyFromListChargesRowPriceRaisesItOnceAndStopsOnFullGrid()
+    {
+        HostRun host = Game(p => p.currentItemType = ItemType.Five);
+        string buy = "click " + Row + "/BuyBtn\nwait 0.5\n";
+        string o = host.Play(Open + buy + buy + "show " + Row + "\n" + string.Concat(Array.ConvertAll(new int[9], _ => buy)) +
+            "show " + Shop + "/Middle/EnoughSpaceRemind");
+        Assert.DoesNotContain("[Exception]", o);
+        // 100 then 107: the session price follows the saved count (it counted each buy twice).
+        Assert.Contains(Row + "/BuyBtn/Unlock/Text text=\"114\"", Shows(Row, o)[0]);
+        Assert.Contains("EnoughSpaceRemind/Text text=\"No More Parking Spaces\"", o);
+        PlayerInfo s = Saved(host);
+        Assert.Equal(10, s.itemComList.Count);
+        Assert.All(s.itemComList, i => Assert.Equal(ItemType.One, i.itemType));
+        Assert.Equal(10, s.fireworkList[0].ownNum);
+        long paid = 0;
+        for (int n = 0; n < 10; n++) paid += (long)(100 * (float)Math.Pow(1.07f, n));
+        Assert.Equal(1000000 - paid, s.coin);
+    }
+
+    [Fact]
+    public void UpgradesByVideoCountWatchesThenRaiseLevelDiscountAndEarnings()
+    {
+        // Earnings level 5 needs two videos; Discount level 1 one (its row is second in the list).
+        HostRun host = Game(p => { p.currentItemType = ItemType.Five; p.addOfflineShop = 4; });
+        string earn = "click " + Content + "/ShopRewardItem(Clone)/Unlock/BuyBtn\nwait 1\n";
+        string ensure = "click UI/UIRoot/ShopOtherShowPanel/Down/EnsureBtn\nwait 1\n";
+        string o = host.Play(Open + "click " + Shop + "/Middle/TypeGroup/Shop/ShopBtn\nwait 1\n" + earn +
+            "show " + Content + "/ShopRewardItem(Clone)\n" + earn + "show UI/UIRoot/ShopOtherShowPanel\n" + ensure +
+            "click " + Content + "/ShopSpeedItem(Clone)/Unlock/BuyBtn\nwait 1\nshow UI/UIRoot/ShopOtherShowPanel\n" + ensure +
+            "click " + Shop + "/Middle/TypeGroup/Firework/FireworkBtn\nwait 1\nshow " + Row);
+        Assert.DoesNotContain("[Exception]", o);
+        Assert.Contains("ShopRewardItem(Clone)/Unlock/BuyBtn/Text text=\"1/2\"", o);
+        Assert.Equal(2, Count(o, "== show UI/UIRoot/ShopOtherShowPanel"));
+        Assert.Contains("Middle/Message text=\"All earnings up 70%\"", o);
+        Assert.Contains("Middle/Message text=\"All cost down 5%\"", o);
+        string row = Shows(Row, o)[0];
+        Assert.Contains("BuyBtn/Unlock/Text text=\"95\"", row);          // 100 less 5%
+        Assert.Contains("ReduceCost/Text text=\"5%\\noff\"", row);
+        Assert.Contains("Reward text=\"51/shoot\"", row);                 // 30 + 70%
+        PlayerInfo s = Saved(host);
+        Assert.Equal(5, s.addOfflineShop);
+        Assert.Equal(2, s.addOfflineShopAdArray[4]);
+        Assert.Equal(1, s.reduceCostShop);
+    }
+
+    [Fact]
+    public void AdOfferAfter300sGivesBestBuyableOnWatchAndChosenOnEnsure()
+    {
+        HostRun host = Game(p => p.currentItemType = ItemType.Eight);     // best buyable: 6
+        string buy = "click " + Row + "/BuyBtn\nwait 1\n";
+        const string panel = "UI/UIRoot/AdFireworkUpPanel";
+        string o = host.Play(Open + buy + "wait 300\n" + buy + "show " + panel + "\nclick " + panel + "/Middle/WatchVideoBtn\nwait 1\n" +
+            "wait 300\n" + buy + "click " + panel + "/Down/EnsureBtn\nwait 1\nshow UI/UIRoot");
+        Assert.DoesNotContain("[Exception]", o);
+        Assert.Contains(panel + "/Middle/FireworkCurrent sprite=cannon_1", o);
+        Assert.Contains(panel + "/Middle/Firework/FireworkNext sprite=cannon_6", o);
+        Assert.DoesNotContain("AdFireworkUpPanel", Shows("UI/UIRoot", o)[0]);
+        PlayerInfo s = Saved(host);
+        Assert.Equal(new[] { ItemType.One, ItemType.Six, ItemType.One }, s.itemComList.ConvertAll(i => i.itemType).ToArray());
+        Assert.Equal(1000000 - 100 - 107 - 107, s.coin);                  // the offer saves no price rise
+        Assert.Equal(1, s.fireworkList[0].ownNum);
+    }
+
+    [Fact]
+    public void NewestBuyableRowTurnsToVideoAfter300sAndGivesItFree()
+    {
+        // A host path reaches only the first row of a name, so this save lists firework 8 first.
+        HostRun host = Game(p =>
+        {
+            p.currentItemType = ItemType.Ten;
+            p.fireworkList.RemoveAt(7);
+            p.fireworkList.Insert(0, new Firework { id = 8 });
+        });
+        string o = host.Play(Open + "wait 298\nshow " + Row + "\nwait 2\nshow " + Row + "\nclick " + Row + "/BuyBtn\nwait 1\nshow " + Row);
+        Assert.DoesNotContain("[Exception]", o);
+        List<string> shows = Shows(Row, o);
+        Assert.Contains("Name text=\"No.08\"", shows[0]);
+        Assert.Contains("BuyBtn/Unlock/Text", shows[0]);
+        Assert.Contains(Row + "/BuyBtn/Ad\n", shows[1]);
+        Assert.Contains(Row + "/BuyBtn [button]", shows[1]);
+        Assert.Contains("BuyBtn/Unlock/Text", shows[2]);
+        PlayerInfo s = Saved(host);
+        Assert.Equal(ItemType.Eight, Assert.Single(s.itemComList).itemType);
+        Assert.Equal(1000000, s.coin);
+        Assert.Equal(1, s.fireworkList[0].ownNum);
+    }
+}
