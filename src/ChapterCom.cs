@@ -701,7 +701,7 @@ public class ChapterCom : BaseFSMCom
 
     private void OnRecycleItem(ItemCom ic)
     {
-        float ff = SaveStatic.GetAddOfflineShopResult(SaveStatic.GetAddOfflineShopLv());
+        float ff = SaveStatic.GetReduceCostShopResult(SaveStatic.GetReduceCostShopLv());
         List<Firework> temDic = SaveStatic.GetFireWorkList();
         int idTemp = FireworkModel.inst.GetIdWithType(ic.ownItem.itemType);
         int currentId = -1;

@@ -288,14 +288,14 @@ public class MainPanel : PririTo.UIObject
     }
 
     /// <summary>
-    /// Affordability is checked with the offline-shop rate, while the button label uses reduceCost;
-    /// the two prices may differ.
+    /// Affordability is checked with the discount rate, the same price the button shows and the
+    /// purchase charges.
     /// </summary>
     private void OnClickMainPanelBtn()
     {
         long coin = SaveStatic.GetCoin();
-        float addOfflineRate = SaveStatic.GetAddOfflineShopResult(SaveStatic.GetAddOfflineShopLv());
-        long currentBuyCost = SaveStatic.GetFireworkCost(currentFirework, addOfflineRate);
+        float reduceCostRate = SaveStatic.GetReduceCostShopResult(SaveStatic.GetReduceCostShopLv());
+        long currentBuyCost = SaveStatic.GetFireworkCost(currentFirework, reduceCostRate);
         if (coin >= currentBuyCost)
         {
             Mgr.audioMgr.PlayBuyClip();
