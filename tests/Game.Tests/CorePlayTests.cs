@@ -207,12 +207,15 @@ public class CorePlayTests
             p.needToGetAdPackageNum = 4;
         });
         string items = "show " + M + "Middle/ItemGroup\n";
-        string o = host.Play("wait 3\n" + items + "click " + G + "Line1/Slot0\nwait 0.8\n" + items + "wait 28\n" + items);
+        // With the shop open, no free firework comes.
+        string o = host.Play("wait 3\n" + items + "click " + G + "Line1/Slot0\nwait 0.8\n" + items + "wait 28\n" + items
+            + "click " + M + "Bottom/UpgradeBtn\nwait 31\n" + items);
         string[] shows = o.Split("== show");
         Assert.Equal(4, Count(shows[1], "FireworkPackage [button]"));
         Assert.Equal(3, Count(shows[2], "FireworkPackage [button]"));
         Assert.Equal(1, Count(shows[2], "Normal/Icon sprite=cannon_1"));
         Assert.Equal(4, Count(shows[3], "FireworkPackage [button]"));
+        Assert.Equal(4, Count(shows[4], "FireworkPackage [button]"));
         Assert.Equal(0, Saved(host).needToGetAdPackageNum);
         Assert.DoesNotContain("[Exception]", o);
     }
