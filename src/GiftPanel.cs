@@ -70,6 +70,8 @@ public class GiftPanel : UIObject
     public override void Close()
     {
         EvtDispatcher.RemoveListener(Events.OnAskForTurntableGuide, OnAskForTurntableGuide);
+        EvtDispatcher.RemoveListener(Events.OnAskForCloseTurntableShowGuide, OnAskForCloseTurntableShowGuide);
+        EvtDispatcher.RemoveListener(Events.OnAskForCloseTurntableGuide, OnAskForCloseTurntableGuide);
         base.Close();
     }
 
@@ -142,10 +144,14 @@ public class GiftPanel : UIObject
                 OnRotatePlate();
             }, "UFORewardVideo");
         }
-        else
+        else if (isGuide)
         {
             guidePanel.HideBg();
             OnRotatePlate();
+        }
+        else
+        {
+            isRotate = false;
         }
     }
 

@@ -53,6 +53,7 @@ public class OfflinePanel : UIObject
         m_panel.WatchVideoBtn.onClick.RemoveListener(OnClickWatchVideoBtn);
         m_panel.CloseBtn.onClick.RemoveListener(OnClickCloseBtn);
         EvtDispatcher.RemoveListener(Events.OnChangeCoin, OnChangeCoin);
+        SupportBehavior.inst.m_onUpdate.Remove(OnUpdate);
         CoinTextController.Inst.RemoveText(m_panel.CoinText);
         Mgr.uiMgr.CloseMask(this);
         base.Close();
@@ -63,6 +64,7 @@ public class OfflinePanel : UIObject
     {
         m_panel.WatchVideoBtn.onClick.AddListener(OnClickWatchVideoBtn);
         m_panel.CloseBtn.onClick.AddListener(OnClickCloseBtn);
+        SupportBehavior.inst.m_onUpdate.Add(OnUpdate);
     }
 
     private void OnClickWatchVideoBtn()
@@ -80,6 +82,7 @@ public class OfflinePanel : UIObject
         else
         {
             SaveStatic.SetCoin(SaveStatic.GetCoin() + totalMoney * 2);
+            Mgr.uiMgr.Close<OfflinePanel>(false);
         }
     }
 
@@ -112,7 +115,7 @@ public class OfflinePanel : UIObject
         everyMinute = (long)Mathf.Max(100, everyMinute);
         // Offline time is capped at 600 minutes. For example, 14 hours counts as 600.
         long totalMinute = (long)Mathf.Min((float)t.TotalMinutes, 600);
-        totalMoney = 2345;
+        totalMoney = everyMinute * totalMinute;
         m_panel.MoneyText.text = StringUtils.GetNumStr(totalMoney);
     }
 

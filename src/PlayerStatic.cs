@@ -268,7 +268,7 @@ public class PlayerStatic
         PlayerRecordInfo info = Mgr.saveMgr.Load<PlayerRecordInfo>();
         DateTime logout = TimeUtils.GetDateTime(info.lastLeaveGameDate);
         DateTime login = TimeUtils.GetDateTime(info.lastOpenGameDate);
-        return TimeUtils.GetTimeSub(logout, login);
+        return TimeUtils.GetTimeSub(login, logout);
     }
 
     /// <summary>

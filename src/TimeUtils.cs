@@ -38,11 +38,10 @@ public static class TimeUtils
     }
 
     /// <summary>
-    /// The span between two moments whichever comes first; callers pass them in either order
-    /// (PlayerStatic.GetOfflineTime passes logout, then login).
+    /// a minus b: callers pass the later moment first, so a span that has run out is negative.
     /// </summary>
     public static TimeSpan GetTimeSub(DateTime a, DateTime b)
     {
-        return (a - b).Duration();
+        return a - b;
     }
 }
