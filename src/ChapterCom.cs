@@ -91,7 +91,8 @@ public class ChapterCom : BaseFSMCom
 
     private void InitGuidePanel()
     {
-        if (!SaveStatic.GetIsFinishGuide())
+        // Steps 10-15 of an unfinished ads guide resume through the else branch below.
+        if (!SaveStatic.GetIsFinishGuide() && (SaveStatic.GetIsFinishAdsGuide() || SaveStatic.GetForceGuideStep() < 10))
         {
             guidePanel = Mgr.uiMgr.Add<GuidePanel>();
             guidePanel.AddBuyFireworkBtn(mainPanel.m_panel.BuyBtn.gameObject);

@@ -16,8 +16,8 @@ public class FireworkShowPanel : UIObject
         Mgr.uiMgr.AddMask(this);
         m_panel.EnsureBtn.onClick.AddListener(OnClickEnsureBtn);
         ChangeFireworkImg();
-        // Opening at guide step 4 raises it to 5. Closing through the else branch below lowers it
-        // back to 4 and fires OnFinishGuideMerge.
+        // Opening at guide step 4 raises it to 5. Closing at step 5 lowers it back to 4 and fires
+        // OnFinishGuideMerge.
         if (SaveStatic.GetForceGuideStep() == 4)
         {
             SaveStatic.AddForceGuideStep();
@@ -73,9 +73,9 @@ public class FireworkShowPanel : UIObject
                 EvtDispatcher.Trigger(Events.OnShowAdsGuide);
             }
         }
-        else
+        else if (SaveStatic.GetForceGuideStep() == 5)
         {
-            // Any step other than 10 or 16 is lowered by one. Only a result of 4 ends the merge
+            // Only step 5, raised from 4 in Init, is lowered back; the result of 4 ends the merge
             // guide.
             SaveStatic.DownForceGuideStep();
             if (SaveStatic.GetForceGuideStep() == 4)

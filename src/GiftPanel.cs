@@ -45,9 +45,10 @@ public class GiftPanel : UIObject
         giftPanelLightGroupControlCom = m_panel.giftPanelLightGroupControlCom;
         giftPanelLightGroupControlCom.ShowAllBlink();
         openTime = lastCheckADTime;
-        // Runs 0.3 s after opening. At guide step 20 it skips the spin and shows the stored guide
-        // gift directly.
-        SupportBehavior.inst.AddCbAfter(0.3f, () => JudgeGuideGiftShow(), false);
+        // Runs 0.6 s after opening, after the guide's first ShowGuide (0.5 s) that would hide the
+        // pointer set up here. At guide step 20 it skips the spin and shows the stored guide gift
+        // directly.
+        SupportBehavior.inst.AddCbAfter(0.6f, () => JudgeGuideGiftShow(), false);
     }
 
     public void JudgeGuideGiftShow()

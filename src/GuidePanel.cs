@@ -57,6 +57,8 @@ public class GuidePanel : UIObject
     public void ShowShopGuide(GameObject g)
     {
         isShowShopGuide = true;
+        // The hint leaves the saved tutorial step alone: taps on Bg no longer judge it.
+        m_panel.StepContinueBtn.onClick.RemoveListener(OnJudgeCurrentStep);
         guideController.StartGuideSingle(g);
         m_panel.GuideShop.gameObject.SetActive(true);
         Vector3 g1Pos = m_panel.GuideShop.parent.InverseTransformPoint(g.transform.position);
@@ -83,8 +85,8 @@ public class GuidePanel : UIObject
         SupportBehavior.inst.AddCbAfter(0.3f, AddShopGuideBtn);
     }
     /// <summary>
-    /// Adds a second listener to the continue button; OnJudgeCurrentStep still runs on each tap but
-    /// ShowGuide returns early in shop mode.
+    /// Adds the continue button's only listener in shop mode (ShowShopGuide removed
+    /// OnJudgeCurrentStep).
     /// </summary>
     void AddShopGuideBtn()
     {
