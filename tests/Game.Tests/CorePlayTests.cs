@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using PririTo;
+using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 // Core play (buy, move, merge, launch, recycle, level up, packages, restore), played through the
@@ -243,5 +245,41 @@ public class CorePlayTests
         PlayerInfo s = Saved(host);
         Assert.Equal("5:2,6:1", Layout(s));
         Assert.Empty(s.placeHolderDic);
+    }
+}
+
+// The merge hint lives only while a press is held, which the host's click and drag finish within
+// one command, so it is pressed here on the game booted in-process.
+[Collection("Game in process")]
+public class MergeHintTests
+{
+    readonly FrameworkBoot game;
+
+    public MergeHintTests(FrameworkBoot boot)
+    {
+        game = boot;
+    }
+
+    [Fact]
+    public void PressingAnItemMarksTheOtherGridItemsOfItsKindUntilReleased()
+    {
+        Firework f = SaveStatic.GetFireWorkList()[0];
+        for (int i = 0; i < 3; i++)
+        {
+            EvtDispatcher.Trigger(Events.OnBuyFirework, new object[] { f, false, true });
+        }
+        EngineLoop.Run(0.5f);
+        GameObject item = game.UI("MainPanel/Middle/ItemGroup").GetChild(0).gameObject;
+        Transform marks = game.UI("MainPanel/Middle/StopItemGroup");
+        var press = new PointerEventData(EventSystem.current);
+        int before = marks.childCount;
+
+        ExecuteEvents.Execute(item, press, ExecuteEvents.pointerDownHandler);
+        EngineLoop.Step(EngineLoop.FixedStep);
+        Assert.Equal(before + 2, marks.childCount);
+
+        ExecuteEvents.Execute(item, press, ExecuteEvents.pointerUpHandler);
+        EngineLoop.Step(EngineLoop.FixedStep);
+        Assert.Equal(before, marks.childCount);
     }
 }

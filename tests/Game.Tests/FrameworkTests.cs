@@ -12,7 +12,8 @@ using Xunit;
 
 // Framework calls the game holds but does not use itself (hot update, tutorial manager, player
 // records): no host command reaches them, so they are driven here in-process over one boot of the
-// game in a fresh data folder. Game state is static: this is the only class that boots in-process.
+// game in a fresh data folder. Game state is static: every class that needs the game in-process
+// shares this one boot through the collection below.
 public class FrameworkBoot
 {
     public readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-fw-" + Guid.NewGuid().ToString("N"));
@@ -43,7 +44,13 @@ public class FrameworkBoot
     }
 }
 
-public class FrameworkTests : IClassFixture<FrameworkBoot>
+[CollectionDefinition("Game in process")]
+public class GameInProcess : ICollectionFixture<FrameworkBoot>
+{
+}
+
+[Collection("Game in process")]
+public class FrameworkTests
 {
     readonly FrameworkBoot game;
 
