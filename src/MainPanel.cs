@@ -166,6 +166,7 @@ public class MainPanel : PririTo.UIObject
         addRevenueBuff = addRevenueGO.AddComponent<AddRevenueBuff>();
         bool isAddRevenue = addRevenueBuff.HasBuff();
         m_panel.AddRevenueBuff.gameObject.SetActive(isAddRevenue);
+        m_panel.AddRevenueBuffText.text = "x" + SaveStatic.GetAddRevenueBuffRate();
     }
 
     public AddRevenueBuff GetAddRevenueBuff()

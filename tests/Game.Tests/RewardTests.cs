@@ -157,7 +157,7 @@ public class RewardTests
             r => { r.speedUpBeginTime = Ago(200); r.speedUpDurationTime = 120; r.addRevenueBeginTime = Ago(10); r.addRevenueDurationTime = 600; });
         string output = host.Play("wait 11\nshow " + Main + "Up/BuffGroup");
         Assert.DoesNotContain("SpeedUpBuff", output);
-        Assert.Contains("BuffGroup/AddRevenueBuff", output);
+        Assert.Contains("BuffGroup/AddRevenueBuff/AddRevenue/Text text=\"x5\"", output);
         string record = host.Save("playerrecord.sav");
         Assert.Contains("\"speedUpBeginTime\":null", record);
         Assert.Equal(600, Num(record, "addRevenueDurationTime"));
