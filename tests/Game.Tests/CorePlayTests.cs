@@ -15,28 +15,6 @@ public class CorePlayTests
     const string G = M + "Middle/EmptyItemGroup/";
     const string Buy = "click " + M + "Bottom/BuyBtn\nwait 0.3\n";
 
-    static HostRun Board(Action<PlayerInfo> set, Action<PlayerRecordInfo> record = null)
-    {
-        var host = new HostRun();
-        Directory.CreateDirectory(host.DataPath);
-        var p = new PlayerInfo();
-        p.InitDefault();
-        p.isFinishForceGuide = true;
-        p.isFinishAdsGuide = true;
-        p.forceGuideStep = 22;
-        p.needToJudgeShowShopGuide = false;
-        set(p);
-        IOHelper.SetData(Path.Combine(host.DataPath, "playerinfo.sav"), p);
-        if (record != null)
-        {
-            var r = new PlayerRecordInfo();
-            r.InitDefault();
-            record(r);
-            IOHelper.SetData(Path.Combine(host.DataPath, "playerrecord.sav"), r);
-        }
-        return host;
-    }
-
     static List<ItemSave> Items(params int[] idType)
     {
         var list = new List<ItemSave>();
@@ -45,11 +23,6 @@ public class CorePlayTests
             list.Add(new ItemSave { id = idType[i], itemType = (ItemType)idType[i + 1] });
         }
         return list;
-    }
-
-    static PlayerInfo Saved(HostRun host)
-    {
-        return IOHelper.GetData<PlayerInfo>(Path.Combine(host.DataPath, "playerinfo.sav"));
     }
 
     static string Layout(PlayerInfo p)
@@ -66,7 +39,7 @@ public class CorePlayTests
     public void BuyChargesTheShownDiscountedPriceFillsTheFirstFreeSlotAndRefusesWhenFull()
     {
         // Discount level 5 halves the price: 50 shown, 110 coins buy one, the last free slot.
-        var host = Board(p =>
+        var host = HostRun.Finished(p =>
         {
             p.coin = 110;
             p.reduceCostShop = 5;
@@ -76,7 +49,7 @@ public class CorePlayTests
         Assert.Contains("BuyTxt text=\"50\"", o);
         Assert.Contains("BuyTxt text=\"53\"", o);
         Assert.Contains("EnoughSpaceRemind/Text text=\"No More Parking Spaces\"", o);
-        PlayerInfo s = Saved(host);
+        PlayerInfo s = host.Player();
         Assert.Equal(60, s.coin);
         Assert.Equal(1, s.fireworkList[0].ownNum);
         Assert.Equal(1f, s.ownExperience);
@@ -87,7 +60,7 @@ public class CorePlayTests
     [Fact]
     public void DragPlacesSwapsLaunchesReturnsHomeAndComesBackFromNowhere()
     {
-        var host = Board(p =>
+        var host = HostRun.Finished(p =>
         {
             p.currentItemType = ItemType.Two;
             p.itemComList = Items(5, 1, 6, 2);
@@ -97,7 +70,7 @@ public class CorePlayTests
             + "drag " + G + "Line1/Slot1 " + M + "Middle/LauncherItemGroup/Launcher0\nwait 0.5\n"
             + "show " + M + "Middle/StopItemGroup\n");
         Assert.Contains("StopItemGroup/ItemStop [button] sprite=cannon_1", o);
-        PlayerInfo s = Saved(host);
+        PlayerInfo s = host.Player();
         Assert.Equal("0:1,14:2", Layout(s));
         Assert.Equal(6, s.placeHolderDic.Single().idItemStopCom);
 
@@ -106,7 +79,7 @@ public class CorePlayTests
             + "drag " + G + "Line2/Slot4 " + M + "Up/Level\nwait 0.5\n"
             + "show " + M + "Middle/StopItemGroup\n");
         Assert.DoesNotContain("ItemStop", o);
-        s = Saved(host);
+        s = host.Player();
         Assert.Equal("6:1,14:2", Layout(s));
         Assert.Empty(s.placeHolderDic);
         Assert.DoesNotContain("[Exception]", o);
@@ -115,7 +88,7 @@ public class CorePlayTests
     [Fact]
     public void MergeMakesTheNextKindAddsExperienceAndShowsANewKind()
     {
-        var host = Board(p => p.itemComList = Items(5, 1, 6, 1));
+        var host = HostRun.Finished(p => p.itemComList = Items(5, 1, 6, 1));
         string o = host.Play("drag " + G + "Line1/Slot0 " + G + "Line1/Slot1\nwait 2\nshow\n"
             + "click UI/UIRoot/FireworkShowPanel/Bottom/EnsureBtn\nwait 0.5\nshow\n");
         string[] shows = o.Split("== show");
@@ -124,7 +97,7 @@ public class CorePlayTests
         Assert.Contains("FireworkShowPanel/Middle/NewFirework/NewFireworkImg sprite=cannon_2", shows[1]);
         Assert.Contains("LvSlider slider=0.1", shows[1]);
         Assert.DoesNotContain("FireworkShowPanel", shows[2]);
-        PlayerInfo s = Saved(host);
+        PlayerInfo s = host.Player();
         Assert.Equal("6:2", Layout(s));
         Assert.Equal(ItemType.Two, s.currentItemType);
         Assert.Equal(1f, s.ownExperience);
@@ -134,7 +107,7 @@ public class CorePlayTests
     public void LauncherFiresBlastsAndPaysTheIncomeTimesTheRevenueBuff()
     {
         // Type 3 pays 142 a shot; a running x2 revenue buff makes it 284.
-        var host = Board(p =>
+        var host = HostRun.Finished(p =>
         {
             p.currentItemType = ItemType.Three;
             p.itemComList = Items(0, 3);
@@ -151,14 +124,14 @@ public class CorePlayTests
         Assert.Contains("EffectGroup/Projectile/projectile_1", o);
         Assert.Contains("UiEffect/GetCoinEffect text=\"+284\"", o);
         Assert.Contains("EffectGroup/BlastEffect/blast_3", o);
-        Assert.Equal(1284, Saved(host).coin);
+        Assert.Equal(1284, host.Player().coin);
     }
 
     [Fact]
     public void RecycleRefundsAFifthOfTheDiscountedPriceAndKeepsTheNewestKind()
     {
         // Earnings level 6 must not touch the refund: 20% of 100 less 55% is 9.
-        var host = Board(p =>
+        var host = HostRun.Finished(p =>
         {
             p.coin = 0;
             p.reduceCostShop = 6;
@@ -174,7 +147,7 @@ public class CorePlayTests
         Assert.Contains("text=\"We Suggest You Don't Remove Newest Firework\"", o);
         // 9 coins do not buy the 45 shown, whatever the Earnings level.
         Assert.Contains("text=\"No Enough Money\"", o);
-        PlayerInfo s = Saved(host);
+        PlayerInfo s = host.Player();
         Assert.Equal(9, s.coin);
         Assert.Equal("6:2", Layout(s));
     }
@@ -182,7 +155,7 @@ public class CorePlayTests
     [Fact]
     public void LevelThreeRewardUnlocksALauncherAndEnsureCloses()
     {
-        var host = Board(p =>
+        var host = HostRun.Finished(p =>
         {
             p.level = 2;
             p.ownExperience = 19;
@@ -194,7 +167,7 @@ public class CorePlayTests
         Assert.Contains("Launcher2/Unlock/UnlockImg", o);
         Assert.Contains("LvText text=\"3\"", o);
         Assert.DoesNotContain("LevelUpPanel", o.Split("== show").Last());
-        PlayerInfo s = Saved(host);
+        PlayerInfo s = host.Player();
         Assert.Equal(3, s.level);
         Assert.Equal(0f, s.ownExperience);
         Assert.True(s.launcherItemArray[2]);
@@ -203,7 +176,7 @@ public class CorePlayTests
     [Fact]
     public void PackagesArriveWrappedOpenOnATapAndAFreeOneComesEvery30Seconds()
     {
-        var host = Board(p =>
+        var host = HostRun.Finished(p =>
         {
             p.currentItemType = ItemType.Three;
             p.needToGetAdPackageNum = 4;
@@ -218,14 +191,14 @@ public class CorePlayTests
         Assert.Equal(1, Count(shows[2], "Normal/Icon sprite=cannon_1"));
         Assert.Equal(4, Count(shows[3], "FireworkPackage [button]"));
         Assert.Equal(4, Count(shows[4], "FireworkPackage [button]"));
-        Assert.Equal(0, Saved(host).needToGetAdPackageNum);
+        Assert.Equal(0, host.Player().needToGetAdPackageNum);
         Assert.DoesNotContain("[Exception]", o);
     }
 
     [Fact]
     public void RestartRestoresLauncherPlaceholderCoinsAndLevel()
     {
-        var host = Board(p =>
+        var host = HostRun.Finished(p =>
         {
             p.coin = 1234;
             p.level = 4;
@@ -242,7 +215,7 @@ public class CorePlayTests
         Assert.Contains("cannon_1/Normal/Cd/CdImg fill=", o);
         Assert.Contains("ItemGroup/cannon_2 sprite=cannon_2", o);
         // The restored placeholder still calls its item home.
-        PlayerInfo s = Saved(host);
+        PlayerInfo s = host.Player();
         Assert.Equal("5:2,6:1", Layout(s));
         Assert.Empty(s.placeHolderDic);
     }

@@ -17,22 +17,12 @@ public class RewardTests
     // (income 720 a minute, 30 coins a shot every 5 s each) when asked for.
     static HostRun Start(bool launchers, Action<PlayerInfo> player = null, Action<PlayerRecordInfo> record = null)
     {
-        var host = new HostRun();
-        Directory.CreateDirectory(host.DataPath);
-        var p = new PlayerInfo();
-        p.InitDefault();
-        p.isFinishForceGuide = true;
-        p.isFinishAdsGuide = true;
-        p.forceGuideStep = 22;
-        for (int i = 0; launchers && i < 2; i++)
-            p.itemComList.Add(new ItemSave { id = i, itemType = ItemType.One });
-        player?.Invoke(p);
-        var r = new PlayerRecordInfo();
-        r.InitDefault();
-        record?.Invoke(r);
-        IOHelper.SetData(Path.Combine(host.DataPath, "playerinfo.sav"), p);
-        IOHelper.SetData(Path.Combine(host.DataPath, "playerrecord.sav"), r);
-        return host;
+        return HostRun.Finished(p =>
+        {
+            for (int i = 0; launchers && i < 2; i++)
+                p.itemComList.Add(new ItemSave { id = i, itemType = ItemType.One });
+            player?.Invoke(p);
+        }, record);
     }
 
     static string Ago(double seconds)

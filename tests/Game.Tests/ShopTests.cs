@@ -14,26 +14,17 @@ public class ShopTests
     const string Row = Content + "/ShopFireworkItem(Clone)";
     const string Open = "click UI/UIRoot/MainPanel/Bottom/UpgradeBtn\nwait 1\n";
 
-    // A host with a save past both tutorials; 'set' changes the defaults before it is written.
+    // A rich player past both tutorials; 'set' changes the rest.
     static HostRun Game(Action<PlayerInfo> set)
     {
-        var host = new HostRun();
-        var p = new PlayerInfo();
-        p.InitDefault();
-        p.isFinishForceGuide = true;
-        p.forceGuideStep = 22;
-        p.isFinishAdsGuide = true;
-        p.needToJudgeShowShopGuide = false;
-        p.coin = 1000000;
-        p.level = 10;
-        for (int i = 1; i <= 20; i++) p.fireworkList.Add(new Firework { id = i });
-        set(p);
-        Directory.CreateDirectory(host.DataPath);
-        IOHelper.SetData(Path.Combine(host.DataPath, "playerinfo.sav"), p);
-        return host;
+        return HostRun.Finished(p =>
+        {
+            p.coin = 1000000;
+            p.level = 10;
+            for (int i = 1; i <= 20; i++) p.fireworkList.Add(new Firework { id = i });
+            set(p);
+        });
     }
-
-    static PlayerInfo Saved(HostRun host) => IOHelper.GetData<PlayerInfo>(Path.Combine(host.DataPath, "playerinfo.sav"));
 
     static int Count(string s, string part) => Regex.Matches(s, Regex.Escape(part)).Count;
 
@@ -89,7 +80,7 @@ public class ShopTests
         // 100 then 107: the session price follows the saved count (it counted each buy twice).
         Assert.Contains(Row + "/BuyBtn/Unlock/Text text=\"114\"", Shows(Row, o)[0]);
         Assert.Contains("EnoughSpaceRemind/Text text=\"No More Parking Spaces\"", o);
-        PlayerInfo s = Saved(host);
+        PlayerInfo s = host.Player();
         Assert.Equal(10, s.itemComList.Count);
         Assert.All(s.itemComList, i => Assert.Equal(ItemType.One, i.itemType));
         Assert.Equal(10, s.fireworkList[0].ownNum);
@@ -118,7 +109,7 @@ public class ShopTests
         Assert.Contains("BuyBtn/Unlock/Text text=\"95\"", row);          // 100 less 5%
         Assert.Contains("ReduceCost/Text text=\"5%\\noff\"", row);
         Assert.Contains("Reward text=\"51/shoot\"", row);                 // 30 + 70%
-        PlayerInfo s = Saved(host);
+        PlayerInfo s = host.Player();
         Assert.Equal(5, s.addOfflineShop);
         Assert.Equal(2, s.addOfflineShopAdArray[4]);
         Assert.Equal(1, s.reduceCostShop);
@@ -136,7 +127,7 @@ public class ShopTests
         Assert.Contains(panel + "/Middle/FireworkCurrent sprite=cannon_1", o);
         Assert.Contains(panel + "/Middle/Firework/FireworkNext sprite=cannon_6", o);
         Assert.DoesNotContain("AdFireworkUpPanel", Shows("UI/UIRoot", o)[0]);
-        PlayerInfo s = Saved(host);
+        PlayerInfo s = host.Player();
         Assert.Equal(new[] { ItemType.One, ItemType.Six, ItemType.One }, s.itemComList.ConvertAll(i => i.itemType).ToArray());
         Assert.Equal(1000000 - 100 - 107 - 107, s.coin);                  // the offer saves no price rise
         Assert.Equal(1, s.fireworkList[0].ownNum);
@@ -160,7 +151,7 @@ public class ShopTests
         Assert.Contains(Row + "/BuyBtn/Ad\n", shows[1]);
         Assert.Contains(Row + "/BuyBtn [button]", shows[1]);
         Assert.Contains("BuyBtn/Unlock/Text", shows[2]);
-        PlayerInfo s = Saved(host);
+        PlayerInfo s = host.Player();
         Assert.Equal(ItemType.Eight, Assert.Single(s.itemComList).itemType);
         Assert.Equal(1000000, s.coin);
         Assert.Equal(1, s.fireworkList[0].ownNum);
