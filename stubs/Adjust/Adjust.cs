@@ -6,14 +6,14 @@ using UnityEngine;
 
 namespace com.adjust.sdk
 {
-    public enum AdjustEnvironment { Sandbox, Production }
+    public enum AdjustEnvironment { Production = 1 }
 
-    public enum AdjustLogLevel { Verbose = 1, Debug, Info, Warn, Error, Assert, Suppress }
+    public enum AdjustLogLevel { Info = 3 }
 
     public class AdjustAttribution
     {
-        public string network { get; set; }
-        public string campaign { get; set; }
+        public string network { get; }
+        public string campaign { get; }
     }
 
     public class AdjustConfig

@@ -15,10 +15,9 @@ namespace DG.Tweening
 
     public enum LoopType { Restart, Yoyo }
 
-    // Unset means DOTween's default ease, OutQuad.
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, OutBack }
+    public enum Ease { InOutSine, OutQuad }
 
-    public enum RotateMode { Fast, FastBeyond360 }
+    public enum RotateMode { FastBeyond360 }
 
     public abstract class Tween
     {
@@ -29,7 +28,7 @@ namespace DG.Tweening
         internal int loops = 1, completedLoops;
         internal LoopType loopType;
         internal Ease ease = Ease.OutQuad;
-        internal bool isIndependentUpdate, isRelative, started, killed;
+        internal bool isIndependentUpdate, started, killed;
 
         internal abstract void Startup();      // reads the start value, on the first update after the delay
         internal abstract void Apply(float t); // sets the target at eased progress t (0 = start, 1 = end)
@@ -66,13 +65,7 @@ namespace DG.Tweening
         {
             switch (e)
             {
-                case Ease.Linear: return t;
-                case Ease.InSine: return 1 - (float)Math.Cos(t * Math.PI / 2);
-                case Ease.OutSine: return (float)Math.Sin(t * Math.PI / 2);
                 case Ease.InOutSine: return (1 - (float)Math.Cos(t * Math.PI)) / 2;
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
-                case Ease.OutBack: t -= 1; return t * t * (2.70158f * t + 1.70158f) + 1;
                 default: return t * (2 - t); // OutQuad
             }
         }
@@ -84,11 +77,6 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static TweenerCore<Vector3, Vector3, VectorOptions> DOMove(this Transform target, Vector3 endValue, float duration)
-        {
-            return To<Vector3, Vector3, VectorOptions>(target, () => target.position, v => target.position = v, endValue, duration, ValuePlugins.Vector);
-        }
-
         // snapping (always false in src) is not applied.
         public static TweenerCore<Vector3, Vector3, VectorOptions> DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
@@ -111,16 +99,10 @@ namespace DG.Tweening
             return DOScale(target, new Vector3(endValue, endValue, endValue), duration);
         }
 
-        public static TweenerCore<Quaternion, Vector3, QuaternionOptions> DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        // mode: FastBeyond360 (the only one src uses) goes the whole way, angle by angle.
+        public static TweenerCore<Quaternion, Vector3, QuaternionOptions> DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode)
         {
-            return To<Quaternion, Vector3, QuaternionOptions>(target, () => target.eulerAngles, v => target.eulerAngles = v, endValue, duration,
-                mode == RotateMode.Fast ? ValuePlugins.ShortestRotation : ValuePlugins.Vector);
-        }
-
-        public static TweenerCore<Quaternion, Vector3, QuaternionOptions> DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
-        {
-            return To<Quaternion, Vector3, QuaternionOptions>(target, () => target.localEulerAngles, v => target.localEulerAngles = v, endValue, duration,
-                mode == RotateMode.Fast ? ValuePlugins.ShortestRotation : ValuePlugins.Vector);
+            return To<Quaternion, Vector3, QuaternionOptions>(target, () => target.eulerAngles, v => target.eulerAngles = v, endValue, duration, ValuePlugins.Vector);
         }
 
         // Kills the tweens whose target is this component; returns how many.
@@ -204,7 +186,6 @@ namespace DG.Tweening.Core
         internal override void Startup()
         {
             startValue = getter();
-            if (isRelative) endValue = plugin.Add(startValue, endValue);
         }
 
         internal override void Apply(float t)
@@ -257,29 +238,19 @@ namespace DG.Tweening.Core
 
 namespace DG.Tweening.Plugins
 {
-    // How a tween's value goes from start to end, and a relative end value.
+    // How a tween's value goes from start to end.
     internal class ValuePlugin<T>
     {
         internal Func<T, T, float, T> Evaluate;
-        internal Func<T, T, T> Add;
     }
 
     internal static class ValuePlugins
     {
         internal static readonly ValuePlugin<Vector3> Vector = new ValuePlugin<Vector3>
-        { Evaluate = (a, b, t) => a + (b - a) * t, Add = (a, b) => a + b };
-
-        // RotateMode.Fast: each euler angle takes the shorter way round.
-        internal static readonly ValuePlugin<Vector3> ShortestRotation = new ValuePlugin<Vector3>
-        { Evaluate = (a, b, t) => a + new Vector3(Wrap(b.x - a.x), Wrap(b.y - a.y), Wrap(b.z - a.z)) * t, Add = (a, b) => a + b };
+        { Evaluate = (a, b, t) => a + (b - a) * t };
 
         internal static readonly ValuePlugin<Color> Alpha = new ValuePlugin<Color>
-        { Evaluate = (a, b, t) => new Color(a.r, a.g, a.b, a.a + (b.a - a.a) * t), Add = (a, b) => new Color(a.r, a.g, a.b, a.a + b.a) };
-
-        static float Wrap(float d)
-        {
-            return ((d % 360) + 540) % 360 - 180;
-        }
+        { Evaluate = (a, b, t) => new Color(a.r, a.g, a.b, a.a + (b.a - a.a) * t) };
     }
 }
 

@@ -6,7 +6,7 @@ namespace ProtoBuf.Meta
 {
     internal abstract class TypeModel
     {
-        internal enum CallbackType { BeforeSerialize, AfterSerialize, BeforeDeserialize, AfterDeserialize }
+        internal enum CallbackType { }
     }
 }
 

@@ -65,7 +65,6 @@ namespace UnityEngine
     public partial class Animator : Behaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public float speed { get; set; } = 1;
         [NonSerialized] RuntimeAnimatorController m_For;
         [NonSerialized] Dictionary<string, bool> m_Bools;
         [NonSerialized] Dictionary<string, StateMachineBehaviour[]> m_Behaviours;
@@ -98,8 +97,6 @@ namespace UnityEngine
             else Debug.LogWarning("Parameter '" + name + "' does not exist.");
         }
 
-        public bool GetBool(string name) => Ready() && m_Bools.TryGetValue(name, out bool v) && v;
-
         public void Play(string stateName)
         {
             if (!Ready()) return;
@@ -112,7 +109,7 @@ namespace UnityEngine
         {
             if (!Ready() || m_For.m_States.Count == 0) return;
             if (m_State == null) Switch(m_For.m_States[0]);
-            else m_Time += Time.deltaTime * speed;
+            else m_Time += Time.deltaTime;
             if (m_State == null) return;
             foreach (var tr in m_For.m_Transitions)
             {

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine (Unity engine): Camera, Canvas, RectTransformUtility and the one
-// screen/world mapping, Renderer, ParticleSystem, AudioSource, 2D physics components (data only),
+// screen/world mapping, Renderer, ParticleSystem, AudioSource, 2D physics types (data only),
 // AndroidJavaObject.
 using System;
 
@@ -61,7 +61,7 @@ namespace UnityEngine
         }
     }
 
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+    public enum CameraClearFlags { Skybox = 1, SolidColor = 2 }
 
     public partial class Camera : Behaviour
     {
@@ -72,7 +72,7 @@ namespace UnityEngine
         public Color backgroundColor { get; set; }
     }
 
-    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
+    public enum RenderMode { ScreenSpaceCamera = 1 }
 
     public sealed partial class Canvas : Behaviour
     {
@@ -81,7 +81,6 @@ namespace UnityEngine
         public float planeDistance { get; set; } = 100;
         public int sortingOrder { get; set; }
         public bool overrideSorting { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
     }
 
     public partial class Renderer : Component
@@ -91,12 +90,10 @@ namespace UnityEngine
 
     public partial class SkinnedMeshRenderer : Renderer { }
 
-    // Not simulated: Play/Stop only record the state.
+    // Not simulated: Play does nothing.
     public sealed partial class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
     }
 
     // Nothing is heard: keeps what plays. A non-looping clip counts as playing until the next frame.
@@ -112,12 +109,10 @@ namespace UnityEngine
         public void Play() { m_Playing = true; m_PlayFrame = Time.frameCount; }
         public void Stop() { m_Playing = false; }
         public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 
     // 2D physics is not simulated; these are plain components.
     public partial class Collider2D : Behaviour { }
-    public sealed partial class Rigidbody2D : Component { }
     public partial class Collision2D { }
 
     public partial class AndroidJavaObject { }

@@ -49,13 +49,12 @@ namespace UnityEngine
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly List<(string name, LoadSceneMode mode, AsyncOperation op)> pendingLoads = new List<(string, LoadSceneMode, AsyncOperation)>();
-        internal static bool quitRequested;
 
         internal sealed class Invocation
         {
             public MonoBehaviour owner;
             public string method;
-            public float due, rate;
+            public float due;
             public bool cancelled;
         }
 
@@ -121,7 +120,7 @@ namespace UnityEngine
                 Invocation inv = invokes[i];
                 if (inv.cancelled || Time.time < inv.due) continue;
                 if (Object.IsNull(inv.owner)) { inv.cancelled = true; continue; }
-                if (inv.rate > 0) inv.due += inv.rate; else inv.cancelled = true;
+                inv.cancelled = true;
                 MethodInfo m = Messages.Find(inv.owner.GetType(), inv.method);
                 if (m == null) Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.method + " couldn't be called.");
                 else Call(inv.owner, m);
@@ -138,7 +137,6 @@ namespace UnityEngine
                 Object.DestroyImmediate(o);
             }
             live.RemoveAll(b => b.m_Destroyed);
-            if (quitRequested) Quit();
         }
 
         static void Pass(Func<Messages, MethodInfo> which)
@@ -158,7 +156,6 @@ namespace UnityEngine
         // OnApplicationQuit to all behaviours of active objects, then every object is destroyed.
         public static void Quit()
         {
-            quitRequested = false;
             foreach (Behaviour b in live.ToArray())
             {
                 if (!b.m_Destroyed && b.m_GameObject.Live) Call(b, b.m_Msgs.OnApplicationQuit);
@@ -322,7 +319,6 @@ namespace UnityEngine
                 if (y is IEnumerator inner) { c.m_Stack.Push(inner); continue; }
                 c.m_Wait = y;
                 c.m_Frame = Time.frameCount;
-                if (y is WaitForSeconds w) c.m_Until = Time.time + w.m_Seconds;
                 return;
             }
         }
@@ -333,7 +329,6 @@ namespace UnityEngine
             if (Time.frameCount <= c.m_Frame) return false;
             switch (c.m_Wait)
             {
-                case WaitForSeconds _: return Time.time >= c.m_Until;
                 case AsyncOperation op: return op.isDone;
                 case WWW www: return www.isDone;
                 case Coroutine other: return other.m_Done;
@@ -347,18 +342,10 @@ namespace UnityEngine
     public sealed partial class Coroutine : YieldInstruction
     {
         internal MonoBehaviour m_Owner;
-        internal IEnumerator m_Routine;
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal bool m_Done;
         internal object m_Wait;
         internal int m_Frame;
-        internal float m_Until;
-    }
-
-    public sealed partial class WaitForSeconds : YieldInstruction
-    {
-        internal float m_Seconds;
-        public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
 
     public sealed partial class WaitForFixedUpdate : YieldInstruction { }
@@ -379,9 +366,7 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; internal set; }
         public static float time => (float)m_Time;
         public static float unscaledTime => (float)m_Unscaled;
-        public static float realtimeSinceStartup => (float)m_Unscaled;
         public static int frameCount { get; internal set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
     }
 
@@ -393,12 +378,9 @@ namespace UnityEngine
         public static void LogException(Exception exception) => Console.WriteLine("[Exception] " + exception);
     }
 
-    public enum RuntimePlatform { LinuxPlayer = 13, Android = 11, IPhonePlayer = 8 }
-
     public static partial class Application
     {
         static string Base => AppContext.BaseDirectory.TrimEnd('/', '\\');
-        public static string dataPath => Base;
         public static string streamingAssetsPath => Path.Combine(Base, "StreamingAssets");
         public static string persistentDataPath
         {
@@ -410,11 +392,7 @@ namespace UnityEngine
                 return p;
             }
         }
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static bool isEditor => false;
         public static int targetFrameRate { get; set; } = -1;
-        // Quits at the end of the frame (EngineLoop.Quit).
-        public static void Quit() { EngineLoop.quitRequested = true; }
     }
 
     public static partial class Screen
@@ -433,6 +411,5 @@ namespace UnityEngine.SceneManagement
     public static partial class SceneManager
     {
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => EngineLoop.RequestLoad(sceneName, mode);
-        public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => EngineLoop.RequestLoad(sceneName, mode);
     }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine.EventSystems
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IInitializePotentialDragHandler : IEventSystemHandler { void OnInitializePotentialDrag(PointerEventData eventData); }
     public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
@@ -26,18 +25,15 @@ namespace UnityEngine.EventSystems
 
     public partial class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
+        public enum InputButton { Left = 0 }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public Vector2 position { get; set; }
-        public Vector2 pressPosition { get; set; }
-        public Vector2 delta { get; set; }
         public GameObject pointerEnter { get; set; }
         public GameObject pointerPress { get; set; }
         public GameObject pointerDrag { get; set; }
         public RaycastResult pointerCurrentRaycast { get; set; }
         public RaycastResult pointerPressRaycast { get; set; }
         public InputButton button { get; set; }
-        public int clickCount { get; set; }
         public bool eligibleForClick { get; set; }
         public bool dragging { get; set; }
         public Camera pressEventCamera => pointerPressRaycast.module?.eventCamera;
@@ -49,7 +45,6 @@ namespace UnityEngine.EventSystems
         public BaseRaycaster module;
         public int depth;
         public int sortingOrder;
-        public Vector2 screenPosition;
     }
 
     public abstract partial class BaseRaycaster : MonoBehaviour
@@ -62,11 +57,7 @@ namespace UnityEngine.EventSystems
         static readonly List<EventSystem> systems = new List<EventSystem>();
 
         // The first enabled event system.
-        public static EventSystem current
-        {
-            get => systems.Count > 0 ? systems[0] : null;
-            set { systems.Remove(value); systems.Insert(0, value); }
-        }
+        public static EventSystem current => systems.Count > 0 ? systems[0] : null;
 
         void OnEnable() { systems.Add(this); }
         void OnDisable() { systems.Remove(this); }
@@ -85,12 +76,12 @@ namespace UnityEngine.EventSystems
             var hits = new List<RaycastResult>();
             Vector3 world = ScreenMap.ToWorld(screen);
             int order = 0;
-            foreach (Transform root in EngineLoop.roots.ToArray()) Visit(root, null, screen, world, hits, ref order);
+            foreach (Transform root in EngineLoop.roots.ToArray()) Visit(root, null, world, hits, ref order);
             hits.Sort((a, b) => a.sortingOrder != b.sortingOrder ? b.sortingOrder.CompareTo(a.sortingOrder) : b.depth.CompareTo(a.depth));
             return hits;
         }
 
-        static void Visit(Transform t, Canvas sortCanvas, Vector2 screen, Vector3 world, List<RaycastResult> hits, ref int order)
+        static void Visit(Transform t, Canvas sortCanvas, Vector3 world, List<RaycastResult> hits, ref int order)
         {
             GameObject go = t.m_GameObject;
             if (!go.m_Active) return;
@@ -109,12 +100,12 @@ namespace UnityEngine.EventSystems
                         hits.Add(new RaycastResult
                         {
                             gameObject = go, module = go.GetComponentInParent<BaseRaycaster>(), depth = order,
-                            sortingOrder = sortCanvas.sortingOrder, screenPosition = screen,
+                            sortingOrder = sortCanvas.sortingOrder,
                         });
                     }
                 }
             }
-            foreach (Transform child in t.m_Children.ToArray()) Visit(child, sortCanvas, screen, world, hits, ref order);
+            foreach (Transform child in t.m_Children.ToArray()) Visit(child, sortCanvas, world, hits, ref order);
         }
     }
 
@@ -129,7 +120,6 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IPointerDownHandler> pointerDownHandler { get; } = (h, d) => h.OnPointerDown((PointerEventData)d);
         public static EventFunction<IPointerUpHandler> pointerUpHandler { get; } = (h, d) => h.OnPointerUp((PointerEventData)d);
         public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } = (h, d) => h.OnPointerClick((PointerEventData)d);
-        public static EventFunction<IInitializePotentialDragHandler> initializePotentialDrag { get; } = (h, d) => h.OnInitializePotentialDrag((PointerEventData)d);
         public static EventFunction<IBeginDragHandler> beginDragHandler { get; } = (h, d) => h.OnBeginDrag((PointerEventData)d);
         public static EventFunction<IDragHandler> dragHandler { get; } = (h, d) => h.OnDrag((PointerEventData)d);
         public static EventFunction<IEndDragHandler> endDragHandler { get; } = (h, d) => h.OnEndDrag((PointerEventData)d);
@@ -205,7 +195,6 @@ namespace UnityEngine.EventSystems
             for (int i = 1; i <= 5; i++)
             {
                 Vector2 p = Vector2.Lerp(from, to, i / 5f);
-                ped.delta = p - ped.position;
                 ped.position = p;
                 Hover(ped, Top(p));
                 if (i == 1 && ped.pointerDrag != null)
@@ -229,22 +218,20 @@ namespace UnityEngine.EventSystems
         static RaycastResult Top(Vector2 screen)
         {
             List<RaycastResult> hits = EventSystem.Raycast(screen);
-            return hits.Count > 0 ? hits[0] : new RaycastResult { screenPosition = screen };
+            return hits.Count > 0 ? hits[0] : new RaycastResult();
         }
 
         static PointerEventData Press(Vector2 screen)
         {
-            var ped = new PointerEventData(EventSystem.current) { position = screen, pressPosition = screen, button = PointerEventData.InputButton.Left };
+            var ped = new PointerEventData(EventSystem.current) { position = screen, button = PointerEventData.InputButton.Left };
             RaycastResult hit = Top(screen);
             Hover(ped, hit);
             ped.pointerPressRaycast = hit;
             GameObject go = hit.gameObject;
             ped.eligibleForClick = true;
-            ped.clickCount = 1;
             GameObject pressed = ExecuteEvents.ExecuteHierarchy(go, ped, ExecuteEvents.pointerDownHandler);
             ped.pointerPress = pressed != null ? pressed : ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
             ped.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(go);
-            if (ped.pointerDrag != null) ExecuteEvents.Execute(ped.pointerDrag, ped, ExecuteEvents.initializePotentialDrag);
             return ped;
         }
 
@@ -265,7 +252,7 @@ namespace UnityEngine.EventSystems
             if (ped.pointerDrag != null && ped.dragging) ExecuteEvents.Execute(ped.pointerDrag, ped, ExecuteEvents.endDragHandler);
             ped.dragging = false;
             ped.pointerDrag = null;
-            Hover(ped, new RaycastResult { screenPosition = screen });
+            Hover(ped, new RaycastResult());
         }
 
         static bool Under(GameObject go, Transform p)

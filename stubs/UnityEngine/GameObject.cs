@@ -50,10 +50,7 @@ namespace UnityEngine
         {
             foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                {
-                    if (req != null && GetComponent(req) == null) AddComponent(req);
-                }
+                if (r.m_Type0 != null && GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             }
             if (typeof(Transform).IsAssignableFrom(componentType)) return m_Transform;
             var c = (Component)Activator.CreateInstance(componentType, true);
@@ -73,13 +70,6 @@ namespace UnityEngine
             return null;
         }
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-
-        public T[] GetComponents<T>()
-        {
-            var list = new List<T>();
-            foreach (Component c in m_Components) if (c is T t) list.Add(t);
-            return list.ToArray();
-        }
 
         // Depth first; this object is always searched, inactive children only if includeInactive.
         public T GetComponentInChildren<T>(bool includeInactive = false)
@@ -127,9 +117,7 @@ namespace UnityEngine
         [NonSerialized] internal GameObject m_GameObject;
         public GameObject gameObject => m_GameObject;
         public Transform transform => m_GameObject.m_Transform;
-        public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
         public T GetComponent<T>() => m_GameObject.GetComponent<T>();
-        public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => m_GameObject.GetComponentInParent<T>();
@@ -169,7 +157,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { m_Owner = this, m_Routine = routine };
+            var c = new Coroutine { m_Owner = this };
             c.m_Stack.Push(routine);
             EngineLoop.coroutines.Add(c);
             EngineLoop.Resume(c);
@@ -181,22 +169,15 @@ namespace UnityEngine
             if (routine != null) routine.m_Done = true;
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in EngineLoop.coroutines) if (c.m_Owner == this && c.m_Routine == routine) c.m_Done = true;
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in EngineLoop.coroutines) if ((object)c.m_Owner == this) c.m_Done = true;
         }
 
         // Calls the method by name (any access) after 'time' seconds of game time.
-        public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
+        public void Invoke(string methodName, float time)
         {
-            EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, method = methodName, due = Time.time + time, rate = repeatRate });
+            EngineLoop.invokes.Add(new EngineLoop.Invocation { owner = this, method = methodName, due = Time.time + time });
         }
 
         public void CancelInvoke()
@@ -246,7 +227,7 @@ namespace UnityEngine
 
         static float Div(float a, float b) => b == 0 ? 0 : a / b;
 
-        public Transform parent { get => m_Parent; set => SetParent(value); }
+        public Transform parent => m_Parent;
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {

@@ -53,7 +53,7 @@ namespace UnityEngine.Networking
         public string text => data == null ? null : System.Text.Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
     }
 
-    public partial class UnityWebRequest : IDisposable
+    public partial class UnityWebRequest
     {
         public string url { get; set; }
         public DownloadHandler downloadHandler { get; set; } = new DownloadHandler();
@@ -68,7 +68,6 @@ namespace UnityEngine.Networking
 
         public bool isDone => downloadHandler.m_Fetch?.isDone ?? false;
         public string error => downloadHandler.m_Fetch?.error;
-        public void Dispose() { }
     }
 
     public partial class UnityWebRequestAsyncOperation : AsyncOperation
@@ -88,7 +87,5 @@ namespace UnityEngine
         public bool isDone => m_Fetch.isDone;
         public float progress => isDone ? 1 : 0;
         public byte[] bytes => m_Fetch.data ?? new byte[0];
-        public string text => System.Text.Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF');
-        public string error => m_Fetch.error;
     }
 }

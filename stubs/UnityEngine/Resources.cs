@@ -22,7 +22,6 @@ namespace UnityEngine
     public sealed partial class TextAsset : Object
     {
         [NonSerialized] internal byte[] m_Bytes = new byte[0];
-        public byte[] bytes => m_Bytes;
         public string text => new UTF8Encoding(false).GetString(m_Bytes).TrimStart('\uFEFF');
     }
 
@@ -31,11 +30,8 @@ namespace UnityEngine
     {
         [NonSerialized] readonly Dictionary<string, Vector4> m_Values = new Dictionary<string, Vector4>();
         internal Material() { }
-        public bool HasProperty(string name) => true;
         public void SetFloat(string name, float value) { m_Values[name] = new Vector4(value, 0, 0, 0); }
-        public float GetFloat(string name) => m_Values.TryGetValue(name, out Vector4 v) ? v.x : 0;
         public void SetVector(string name, Vector4 value) { m_Values[name] = value; }
-        public Vector4 GetVector(string name) => m_Values.TryGetValue(name, out Vector4 v) ? v : Vector4.zero;
     }
 
     public static partial class Resources
@@ -61,7 +57,6 @@ namespace UnityEngine
         internal static string Root => Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-        public static Object Load(string path) => Load(path, typeof(Object));
 
         // The file (any extension, case-insensitive) whose kind fits the type; null if none.
         public static Object Load(string path, Type systemTypeInstance)

@@ -20,7 +20,6 @@ namespace UnityEngine.Events
         [NonSerialized] List<UnityAction> m_Calls = new List<UnityAction>();
         public void AddListener(UnityAction call) { m_Calls.Add(call); }
         public void RemoveListener(UnityAction call) { m_Calls.RemoveAll(c => c.Equals(call)); }
-        public void RemoveAllListeners() { m_Calls.Clear(); }
         public void Invoke() { foreach (UnityAction c in m_Calls.ToArray()) c(); }
 
         // Instantiate: a new event of the same class with a copy of the listener list.
@@ -38,42 +37,28 @@ namespace UnityEngine.UI
     public abstract partial class Graphic : MonoBehaviour
     {
         [NonSerialized] Material m_DefaultMaterial;
-        Material m_Material;
         public Color color { get; set; } = Color.white;
         public bool raycastTarget { get; set; } = true;
-        // Never null: a fresh Material per Graphic unless one is set.
-        public Material material
-        {
-            get => m_Material ?? (m_DefaultMaterial ?? (m_DefaultMaterial = new Material { m_Name = "Default UI Material" }));
-            set => m_Material = value;
-        }
+        // Never null: a fresh Material per Graphic.
+        public Material material => m_DefaultMaterial ?? (m_DefaultMaterial = new Material { m_Name = "Default UI Material" });
         public RectTransform rectTransform => (RectTransform)transform;
-        public Canvas canvas => GetComponentInParent<Canvas>();
         public virtual void SetNativeSize() { }
     }
 
     public partial class Image : Graphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
-
         [NonSerialized] Sprite m_OverrideSprite;
         float m_FillAmount = 1;
         public Sprite sprite { get; set; }
         // Reads as the sprite shown: the override if set, else sprite.
         public Sprite overrideSprite { get => m_OverrideSprite != null ? m_OverrideSprite : sprite; set => m_OverrideSprite = value; }
-        public Type type { get; set; }
-        public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
         public float fillAmount { get => m_FillAmount; set => m_FillAmount = Mathf.Clamp01(value); }
-        public bool preserveAspect { get; set; }
     }
 
     public partial class Text : Graphic
     {
         string m_Text = "";
         public string text { get => m_Text; set => m_Text = value ?? ""; }
-        public int fontSize { get; set; } = 14;
-        public Font font { get; set; }
     }
 
     public partial class Selectable : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
@@ -90,7 +75,7 @@ namespace UnityEngine.UI
         public partial class ButtonClickedEvent : UnityEvent { }
 
         ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
-        public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
+        public ButtonClickedEvent onClick => m_OnClick;
 
         void Press()
         {
@@ -108,9 +93,7 @@ namespace UnityEngine.UI
     public partial class Slider : Selectable
     {
         float m_Value;
-        public float minValue { get; set; }
-        public float maxValue { get; set; } = 1;
-        public float value { get => m_Value; set => m_Value = Mathf.Clamp(value, minValue, maxValue); }
+        public float value { get => m_Value; set => m_Value = Mathf.Clamp01(value); }
     }
 
     public partial class ScrollRect : MonoBehaviour { }
@@ -150,7 +133,7 @@ namespace UnityEngine.UI
 
     public partial class CanvasScaler : MonoBehaviour
     {
-        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
+        public enum ScaleMode { ScaleWithScreenSize = 1 }
         public ScaleMode uiScaleMode { get; set; }
         public Vector2 referenceResolution { get; set; } = new Vector2(800, 600);
         public float matchWidthOrHeight { get; set; }
@@ -161,7 +144,7 @@ namespace UnityEngine.UI
     // Holds its settings; the hit test itself is EventSystem.RaycastAll (one for all canvases).
     public partial class GraphicRaycaster : BaseRaycaster
     {
-        public enum BlockingObjects { None = 0, TwoD = 1, ThreeD = 2, All = 3 }
+        public enum BlockingObjects { None = 0 }
         protected LayerMask m_BlockingMask = -1;
         public bool ignoreReversedGraphics { get; set; } = true;
         public BlockingObjects blockingObjects { get; set; }

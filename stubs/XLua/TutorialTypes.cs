@@ -6,11 +6,11 @@ namespace Tutorial
     {
     }
 
-    public enum TestEnum { E1, E2 }
+    public enum TestEnum { }
 
     public class DrivenClass : BaseClass
     {
-        public enum TestEnumInner { E3, E4 }
+        public enum TestEnumInner { }
     }
 
     public static class DrivenClassExtensions
