@@ -1,7 +1,8 @@
 // The host example: does Unity's part and no more. It registers the two scenes, loads S0, runs
 // frames at a fixed step of simulated time and reads typed commands from standard input:
-//   click PATH | drag PATH PATH | wait SECONDS | show [PATH] | quit
-// PATH is a hierarchy path from a root object, e.g. UI/UIRoot/MainPanel/Bottom/BuyBtn.
+//   click PATH | drag PATH PATH | press PATH | release | wait SECONDS | show [PATH] | quit
+// PATH is a hierarchy path from a root object, e.g. UI/UIRoot/MainPanel/Bottom/BuyBtn; a segment
+// NAME#N is the N-th active child of that name (from 1), a plain NAME the first child of it.
 using System;
 using System.Globalization;
 using System.Text;
@@ -32,6 +33,12 @@ public static class Program
                     break;
                 case "drag":
                     Press(args, 3, () => InputSim.Drag(Point(args[1]), Point(args[2])));
+                    break;
+                case "press":
+                    Press(args, 2, () => InputSim.Hold(Point(args[1])));
+                    break;
+                case "release":
+                    if (!InputSim.Release()) Console.WriteLine("? nothing pressed");
                     break;
                 case "wait":
                     EngineLoop.Run(float.Parse(args[1], CultureInfo.InvariantCulture));
@@ -73,10 +80,43 @@ public static class Program
         foreach (GameObject root in EngineLoop.RootObjects())
         {
             if (root == null || root.name != rootName) continue;
-            Transform t = slash < 0 ? root.transform : root.transform.Find(path.Substring(slash + 1));
+            Transform t = root.transform;
+            if (slash >= 0)
+            {
+                foreach (string segment in path.Substring(slash + 1).Split('/'))
+                {
+                    if ((t = Child(t, segment)) == null) break;
+                }
+            }
             if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
         }
         return null;
+    }
+
+    static Transform Child(Transform t, string segment)
+    {
+        int hash = segment.LastIndexOf('#');
+        if (hash < 0 || !int.TryParse(segment.Substring(hash + 1), out int n)) return t.Find(segment);
+        string name = segment.Substring(0, hash);
+        for (int i = 0; i < t.childCount; i++)
+        {
+            Transform c = t.GetChild(i);
+            if (c.name == name && c.gameObject.activeSelf && --n == 0) return c;
+        }
+        return null;
+    }
+
+    // The segment that Child reads back as c: its name, or NAME#N when the name finds another.
+    static string Segment(Transform c)
+    {
+        if (c.parent.Find(c.name) == c) return c.name;
+        int n = 0;
+        for (int i = 0; i <= c.GetSiblingIndex(); i++)
+        {
+            Transform s = c.parent.GetChild(i);
+            if (s.name == c.name && s.gameObject.activeSelf) n++;
+        }
+        return c.name + "#" + n;
     }
 
     static void Show(string path)
@@ -113,7 +153,7 @@ public static class Program
         for (int i = 0; i < t.childCount; i++)
         {
             Transform c = t.GetChild(i);
-            if (c.gameObject.activeSelf) Print(c, path + "/" + c.name);
+            if (c.gameObject.activeSelf) Print(c, path + "/" + Segment(c));
         }
     }
 }

@@ -137,6 +137,7 @@ public class MainPanel : PririTo.UIObject
     private void OnGetBuff(object[] args)
     {
         reduceCost = SaveStatic.GetReduceCostShopResult(SaveStatic.GetReduceCostShopLv());
+        m_panel.BuyBtnTxt.text = StringUtils.GetNumStr(SaveStatic.GetFireworkCost(currentFirework, reduceCost));
     }
     private void OnBuyFireworkResult(object[] args)
     {

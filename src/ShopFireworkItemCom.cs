@@ -96,7 +96,7 @@ public class ShopFireworkItemCom : MonoBehaviour {
 		if (reduceCost != 0) {
 			ReduceCostTrans.gameObject.SetActive (true);
 			// A 0.2 discount shows as "20%" above "off".
-			ReduceCostText.text = reduceCost * 100 + "%\noff";
+			ReduceCostText.text = (reduceCost * 100).ToString ("0") + "%\noff";
 		} else {
 			ReduceCostTrans.gameObject.SetActive (false);
 		}

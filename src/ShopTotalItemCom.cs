@@ -65,7 +65,7 @@ public class ShopTotalItemCom : MonoBehaviour
                 float cost = SaveStatic.GetReduceCostShopResult(level);
                 buyBtnResultText.text = "All cost down" + ((cost * 100).ToString("0")) + "%";
                 ItemImg.overrideSprite = ShopOthersModel.inst.prefabReduceCostImg[this.level - 1];
-                fireworkText.text = cost * 100 + "% off";
+                fireworkText.text = (cost * 100).ToString("0") + "% off";
                 fireworkName.text = "Discount(Lv." + this.level + ")";
                 break;
             default:

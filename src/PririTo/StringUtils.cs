@@ -32,12 +32,14 @@ namespace PririTo
         static string GetShortStr(double n)
         {
             int i = 0;
-            while (n >= 1000 && i < UNITS.Length - 1)
+            double unit = 1;
+            while (n >= 1000 * unit && i < UNITS.Length - 1)
             {
-                n /= 1000;
+                unit *= 1000;
                 i++;
             }
-            return (Math.Floor(n * 100) / 100).ToString("0.##", CultureInfo.InvariantCulture) + UNITS[i];
+            // Hundredths counted in one division, so 2070 cuts to 2.07, not 2.0699...
+            return (Math.Floor(n * 100 / unit) / 100).ToString("0.##", CultureInfo.InvariantCulture) + UNITS[i];
         }
     }
 }

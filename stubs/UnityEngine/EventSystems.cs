@@ -177,13 +177,30 @@ namespace UnityEngine.EventSystems
             return ScreenMap.ToScreen(rt.TransformPoint(rt.rect.center));
         }
 
+        static PointerEventData held;
+
         // Raycast; down on the top-most hit, a frame, up + click, a frame.
         public static void Click(Vector2 screen)
         {
-            PointerEventData ped = Press(screen);
+            Hold(screen);
+            Release();
+        }
+
+        // Down on the top-most hit, a frame; the finger stays down until Release.
+        public static void Hold(Vector2 screen)
+        {
+            held = Press(screen);
             EngineLoop.Step(EngineLoop.FixedStep);
-            Release(ped, screen);
+        }
+
+        // Up + click where the held finger is, a frame; false when no finger is down.
+        public static bool Release()
+        {
+            if (held == null) return false;
+            Release(held, held.position);
+            held = null;
             EngineLoop.Step(EngineLoop.FixedStep);
+            return true;
         }
 
         // Down on 'from', a frame, beginDrag, 5 drag moves (a frame each), drop on what is at 'to',

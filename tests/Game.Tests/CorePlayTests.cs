@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using PririTo;
-using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 // Core play (buy, move, merge, launch, recycle, level up, packages, restore), played through the
@@ -104,6 +102,19 @@ public class CorePlayTests
     }
 
     [Fact]
+    public void PressingAnItemMarksTheOtherGridItemsOfItsKindUntilReleased()
+    {
+        var host = HostRun.Finished(p => p.itemComList = Items(5, 1, 6, 1, 7, 1, 8, 2));
+        string o = host.Play("press " + G + "Line1/Slot0\nshow " + M + "Middle/StopItemGroup\n"
+            + "release\nshow " + M + "Middle/StopItemGroup\n");
+        string[] shows = o.Split("== show");
+        Assert.Equal(2, Count(shows[1], "StopItemGroup/MergeRemindObj"));
+        Assert.Contains("StopItemGroup/MergeRemindObj#2\n", shows[1]);
+        Assert.Equal(0, Count(shows[2], "MergeRemindObj"));
+        Assert.DoesNotContain("[Exception]", o);
+    }
+
+    [Fact]
     public void LauncherFiresBlastsAndPaysTheIncomeTimesTheRevenueBuff()
     {
         // Type 3 pays 142 a shot; a running x2 revenue buff makes it 284.
@@ -122,7 +133,7 @@ public class CorePlayTests
             + "wait 4\nshow " + M + "Middle/BgGroup\n");
         Assert.Contains("CdImg fill=0.", o);
         Assert.Contains("EffectGroup/Projectile/projectile_1", o);
-        Assert.Contains("UiEffect/GetCoinEffect text=\"+284\"", o);
+        Assert.Contains("UiEffect/GetCoinEffect#1 text=\"+284\"", o);
         Assert.Contains("EffectGroup/BlastEffect/blast_3", o);
         Assert.Equal(1284, host.Player().coin);
     }
@@ -200,7 +211,7 @@ public class CorePlayTests
     {
         var host = HostRun.Finished(p =>
         {
-            p.coin = 1234;
+            p.coin = 2070;
             p.level = 4;
             p.ownExperience = 8;
             p.currentItemType = ItemType.Two;
@@ -208,7 +219,7 @@ public class CorePlayTests
             p.placeHolderDic = new List<ItemStopSave> { new ItemStopSave { idItemCom = 0, idItemStopCom = 6, itemType = ItemType.One } };
         });
         string o = host.Play("wait 1\nshow\nclick " + G + "Line1/Slot1\nwait 0.5\n");
-        Assert.Contains("CoinTxt text=\"1.23K\"", o);
+        Assert.Contains("CoinTxt text=\"2.07K\"", o);
         Assert.Contains("LvText text=\"4\"", o);
         Assert.Contains("LvSlider slider=0.1", o);
         Assert.Contains("StopItemGroup/ItemStop [button] sprite=cannon_1", o);
@@ -218,41 +229,5 @@ public class CorePlayTests
         PlayerInfo s = host.Player();
         Assert.Equal("5:2,6:1", Layout(s));
         Assert.Empty(s.placeHolderDic);
-    }
-}
-
-// The merge hint lives only while a press is held, which the host's click and drag finish within
-// one command, so it is pressed here on the game booted in-process.
-[Collection("Game in process")]
-public class MergeHintTests
-{
-    readonly FrameworkBoot game;
-
-    public MergeHintTests(FrameworkBoot boot)
-    {
-        game = boot;
-    }
-
-    [Fact]
-    public void PressingAnItemMarksTheOtherGridItemsOfItsKindUntilReleased()
-    {
-        Firework f = SaveStatic.GetFireWorkList()[0];
-        for (int i = 0; i < 3; i++)
-        {
-            EvtDispatcher.Trigger(Events.OnBuyFirework, new object[] { f, false, true });
-        }
-        EngineLoop.Run(0.5f);
-        GameObject item = game.UI("MainPanel/Middle/ItemGroup").GetChild(0).gameObject;
-        Transform marks = game.UI("MainPanel/Middle/StopItemGroup");
-        var press = new PointerEventData(EventSystem.current);
-        int before = marks.childCount;
-
-        ExecuteEvents.Execute(item, press, ExecuteEvents.pointerDownHandler);
-        EngineLoop.Step(EngineLoop.FixedStep);
-        Assert.Equal(before + 2, marks.childCount);
-
-        ExecuteEvents.Execute(item, press, ExecuteEvents.pointerUpHandler);
-        EngineLoop.Step(EngineLoop.FixedStep);
-        Assert.Equal(before, marks.childCount);
     }
 }

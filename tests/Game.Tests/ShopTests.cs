@@ -62,6 +62,7 @@ public class ShopTests
         Assert.Equal(10, Count(shopTab, "Name text=\"Earnings(Lv."));
         Assert.Equal(10, Count(shopTab, "Name text=\"Discount(Lv."));
         Assert.Contains(Content + "/ShopSpeedItem(Clone)/Unlock/BuyBtn/Text text=\"0/1\"", shopTab);
+        Assert.Contains(Content + "/ShopSpeedItem(Clone)#2/Off text=\"15% off\"", shopTab);
         Assert.Equal(1, Count(shopTab, "/Unlock/BuyBtn/Text"));          // all Earnings levels got
         string back = tabs[1];
         Assert.Equal(20, Count(back, "/Name text=\"No."));
@@ -92,27 +93,28 @@ public class ShopTests
     [Fact]
     public void UpgradesByVideoCountWatchesThenRaiseLevelDiscountAndEarnings()
     {
-        // Earnings level 5 needs two videos; Discount level 1 one (its row is second in the list).
-        HostRun host = Game(p => { p.currentItemType = ItemType.Five; p.addOfflineShop = 4; });
+        // Earnings level 5 needs two videos; Discount level 2 one (its row is second in the list).
+        HostRun host = Game(p => { p.currentItemType = ItemType.Five; p.addOfflineShop = 4; p.reduceCostShop = 1; });
         string earn = "click " + Content + "/ShopRewardItem(Clone)/Unlock/BuyBtn\nwait 1\n";
         string ensure = "click UI/UIRoot/ShopOtherShowPanel/Down/EnsureBtn\nwait 1\n";
         string o = host.Play(Open + "click " + Shop + "/Middle/TypeGroup/Shop/ShopBtn\nwait 1\n" + earn +
             "show " + Content + "/ShopRewardItem(Clone)\n" + earn + "show UI/UIRoot/ShopOtherShowPanel\n" + ensure +
             "click " + Content + "/ShopSpeedItem(Clone)/Unlock/BuyBtn\nwait 1\nshow UI/UIRoot/ShopOtherShowPanel\n" + ensure +
-            "click " + Shop + "/Middle/TypeGroup/Firework/FireworkBtn\nwait 1\nshow " + Row);
+            "show UI/UIRoot/MainPanel/Bottom\nclick " + Shop + "/Middle/TypeGroup/Firework/FireworkBtn\nwait 1\nshow " + Row);
         Assert.DoesNotContain("[Exception]", o);
         Assert.Contains("ShopRewardItem(Clone)/Unlock/BuyBtn/Text text=\"1/2\"", o);
         Assert.Equal(2, Count(o, "== show UI/UIRoot/ShopOtherShowPanel"));
         Assert.Contains("Middle/Message text=\"All earnings up 70%\"", o);
-        Assert.Contains("Middle/Message text=\"All cost down 5%\"", o);
+        Assert.Contains("Middle/Message text=\"All cost down 15%\"", o);
+        Assert.Contains("BuyTxt text=\"85\"", o);                          // the main Buy label follows
         string row = Shows(Row, o)[0];
-        Assert.Contains("BuyBtn/Unlock/Text text=\"95\"", row);          // 100 less 5%
-        Assert.Contains("ReduceCost/Text text=\"5%\\noff\"", row);
+        Assert.Contains("BuyBtn/Unlock/Text text=\"85\"", row);          // 100 less 15%
+        Assert.Contains("ReduceCost/Text text=\"15%\\noff\"", row);
         Assert.Contains("Reward text=\"51/shoot\"", row);                 // 30 + 70%
         PlayerInfo s = host.Player();
         Assert.Equal(5, s.addOfflineShop);
         Assert.Equal(2, s.addOfflineShopAdArray[4]);
-        Assert.Equal(1, s.reduceCostShop);
+        Assert.Equal(2, s.reduceCostShop);
     }
 
     [Fact]
@@ -136,24 +138,19 @@ public class ShopTests
     [Fact]
     public void NewestBuyableRowTurnsToVideoAfter300sAndGivesItFree()
     {
-        // A host path reaches only the first row of a name, so this save lists firework 8 first.
-        HostRun host = Game(p =>
-        {
-            p.currentItemType = ItemType.Ten;
-            p.fireworkList.RemoveAt(7);
-            p.fireworkList.Insert(0, new Firework { id = 8 });
-        });
-        string o = host.Play(Open + "wait 298\nshow " + Row + "\nwait 2\nshow " + Row + "\nclick " + Row + "/BuyBtn\nwait 1\nshow " + Row);
+        HostRun host = Game(p => p.currentItemType = ItemType.Ten);
+        string row8 = Row + "#8";
+        string o = host.Play(Open + "wait 298\nshow " + Content + "\nwait 2\nshow " + row8 + "\nclick " + row8 + "/BuyBtn\nwait 1\nshow " + row8);
         Assert.DoesNotContain("[Exception]", o);
-        List<string> shows = Shows(Row, o);
-        Assert.Contains("Name text=\"No.08\"", shows[0]);
-        Assert.Contains("BuyBtn/Unlock/Text", shows[0]);
-        Assert.Contains(Row + "/BuyBtn/Ad\n", shows[1]);
-        Assert.Contains(Row + "/BuyBtn [button]", shows[1]);
-        Assert.Contains("BuyBtn/Unlock/Text", shows[2]);
+        Assert.Contains(row8 + "/Name text=\"No.08\"", Shows(Content, o)[0]);
+        Assert.Contains(row8 + "/BuyBtn/Unlock/Text", Shows(Content, o)[0]);
+        List<string> shows = Shows(row8, o);
+        Assert.Contains(row8 + "/BuyBtn/Ad\n", shows[0]);
+        Assert.Contains(row8 + "/BuyBtn [button]", shows[0]);
+        Assert.Contains("BuyBtn/Unlock/Text", shows[1]);
         PlayerInfo s = host.Player();
         Assert.Equal(ItemType.Eight, Assert.Single(s.itemComList).itemType);
         Assert.Equal(1000000, s.coin);
-        Assert.Equal(1, s.fireworkList[0].ownNum);
+        Assert.Equal(1, s.fireworkList[7].ownNum);
     }
 }
