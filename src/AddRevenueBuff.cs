@@ -28,6 +28,8 @@ public class AddRevenueBuff : MonoBehaviour
     }
 
     public void GetAddRevenueBuff(float durationTime, int rate) {
+        // A saved buff that has already run out is cleared first, so the new one starts now.
+        RefreshAddRevenueBuff();
         hasBuff = true;
         // Durations add up: 60 s left plus a new 120 s gives 180 s past the same start.
         PlayerStatic.SetAddRevenueDurationTime(PlayerStatic.GetAddRevenueDurationTime() + durationTime);
@@ -46,8 +48,8 @@ public class AddRevenueBuff : MonoBehaviour
         DateTime endTime = beginTime.AddSeconds(durationTime);
         DateTime currentTime = TimeUtils.GetDateTime();
         var subTime = TimeUtils.GetTimeSub(endTime, currentTime);
-        // Minutes and seconds are not zero-padded, so 2 min 5 s shows as "2:5".
-        return subTime.Minutes + ":" + subTime.Seconds;
+        // Whole minutes (hours included) and seconds, not zero-padded, so 2 min 5 s shows as "2:5".
+        return (int)subTime.TotalMinutes + ":" + subTime.Seconds;
     }
 
     public float GetAddRevenueDurationTimeFloat() {

@@ -318,8 +318,14 @@ public class ChapterCom : BaseFSMCom
 
     private void OnFinishAdFireworkUpPanel(bool b,Firework f)
     {
-        // The slot is looked up again because time has passed while the panel was open.
+        // The slot is looked up again because time has passed while the panel was open; if the
+        // grid has filled meanwhile, nothing is bought.
         int num = GetCreateItemPosition();
+        if (num < 0)
+        {
+            EvtDispatcher.Trigger(Events.OnBuyFireworkResult, new object[] { f, false });
+            return;
+        }
         ItemType type1 = FireworkModel.inst.GetTypeWithId(f.id);
         int buyId = f.id;
         if (!b)

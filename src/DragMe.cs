@@ -31,9 +31,12 @@ public class DragMe : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
     private void SetDraggedPosition(PointerEventData eventData)
     {
         // With dragOnSurfaces, the drag plane follows the RectTransform under the pointer. Until
-        // one has been seen, dragRect is null and the item does not move.
+        // one has been seen, dragRect is null and the item does not move. Without it, the item's
+        // own plane is used.
         if (dragOnSurfaces && eventData.pointerEnter != null && eventData.pointerEnter.transform as RectTransform != null)
             dragRect = eventData.pointerEnter.transform as RectTransform;
+        else if (!dragOnSurfaces)
+            dragRect = transform as RectTransform;
 
         RectTransform rt = GetComponent<RectTransform>();
         Vector3 globalMousePos;

@@ -36,10 +36,10 @@ public class ProjectileMoveScript : MonoBehaviour
         if (canMove && speed != 0)
         {
             float moveTime = MonoSingleton<TimeScaleStatic>.inst.GetGameTimeDeltaTime();
-            transform.localPosition += direction * 3;
+            transform.localPosition += direction * speed * moveTime;
 
-            // Steps of 3 units cannot jump the 10-unit radius, so arrival is always caught and
-            // snapped exactly.
+            // Steps of at most 9 units (300 a second, the step capped at 0.03 s) cannot jump the
+            // 10-unit radius, so arrival is always caught and snapped exactly.
             if (Vector3.Distance(transform.localPosition, arrivePos) < 10)
             {
                 transform.localPosition = arrivePos;

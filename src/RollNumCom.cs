@@ -58,9 +58,15 @@ public class RollNumCom : MonoBehaviour
             percents.Add(p);
         }
         currentState = eRollNumState.Start;
-        // Setting options also starts the roll and creates rows, so calling it twice adds more
-        // rows.
-        InitObjs();
+        // Setting options also starts the roll from rest; the two rows are created by the first
+        // call only.
+        currentSpeed = 0;
+        lastChangeSpeedId = -1;
+        canFinish = false;
+        if (textObjs.Count == 0)
+        {
+            InitObjs();
+        }
     }
     public void Select(System.Action<string> cb, string txt = "")
     {

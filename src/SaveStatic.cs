@@ -508,6 +508,7 @@ public class SaveStatic
             p.emptyItemArray[left + finalLeft] = true;
             emptyItemArray[left + finalLeft] = true;
         }
+        p.emptyItemNum = finalNum;
         Mgr.saveMgr.Save<PlayerInfo>(p);
     }
 

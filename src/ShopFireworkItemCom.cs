@@ -148,6 +148,7 @@ public class ShopFireworkItemCom : MonoBehaviour {
 				fireworkImg.overrideSprite = FireworkModel.inst.prefabLockImage[FireworkModel.inst.GetTypeWithId (firework.id)];
 				break;
 			case BuyBtnState.Unlock:
+				needCheckAd = false;
 				buyLock.gameObject.SetActive (false);
 				buyUnLock.gameObject.SetActive (true);
 				buyShow.gameObject.SetActive (false);

@@ -96,7 +96,7 @@ public class BinStream
         string i = Encoding.UTF8.GetString(cs);
         _lst.RemoveRange(0, _len);
 
-        return i.Trim();
+        return i.TrimEnd('\0').Trim();
     }
     #endregion
     #region 写入  
@@ -252,12 +252,12 @@ public class DataTable : List<DataRow>
 {
     public DataTable(string data)
     {
-        string[] datas = data.Split('\n');
+        string[] datas = data.Replace("\r", "").Split('\n');
         for (int i = 0; i < datas.Length; i++)
         {
             if (datas[i].StartsWith("//") || string.IsNullOrEmpty(datas[i]))
                 continue;
-            Add(new DataRow(datas[i].Trim()));
+            Add(new DataRow(datas[i].Trim(' ')));
         }
 
     }

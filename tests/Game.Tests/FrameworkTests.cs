@@ -224,13 +224,17 @@ public class FrameworkTests
 public class TableTests
 {
     [Fact]
-    public void DataTableSkipsCommentLinesAndFireworkDataReadsARow()
+    public void DataTableSkipsCommentAndBlankLinesAndFireworkDataReadsARow()
     {
-        var table = new DataTable("//Id\tType\tPrefabImg\r\n1\t1\tFirework_1\r\n// two\r\n2\t2\tFirework_2\r\n");
-        Assert.Equal(2, table.Count);
+        var table = new DataTable("//Id\tType\tPrefabImg\r\n1\t1\tFirework_1\r\n\r\n// two\r\n2\t2\tFirework_2\r\n\t3\t\r\n");
+        Assert.Equal(3, table.Count);
         FireworkData data = new FireworkData().GetData(table[1]);
         Assert.Equal(2, data.Id);
         Assert.Equal(2, data.Type);
         Assert.Equal("Firework_2", data.PrefabImg);
+        // Empty first and last columns keep their places.
+        Assert.Equal(new List<string> { "", "3", "" }, table[2]);
+        // A fixed-length string reads back without its zero padding.
+        Assert.Equal("Firework_2", BinStream.GetString(new List<byte>(BinStream.GetBytes("Firework_2", 16)), 16));
     }
 }

@@ -182,3 +182,22 @@ public class RewardTests
         Assert.Contains("? no active object at UI/UIRoot/OfflinePanel", host.Play("wait 1\nshow UI/UIRoot/OfflinePanel"));
     }
 }
+
+// The revenue buff on the game booted in-process: a grant after a saved buff ran out (no frame has
+// refreshed it yet) starts a fresh buff of its own length.
+[Collection("Game in process")]
+public class RevenueBuffRules
+{
+    [Fact]
+    public void AGrantAfterAnExpiredSavedBuffRunsItsWholeDuration()
+    {
+        PlayerStatic.SetAddRevenueBeginTime(TimeUtils.GetDateTimeStr(DateTime.Now.AddMinutes(-10)));
+        PlayerStatic.SetAddRevenueDurationTime(60);
+        AddRevenueBuff buff = Mgr.uiMgr.Get<MainPanel>().GetAddRevenueBuff();
+        buff.GetAddRevenueBuff(80f, 5);
+        Assert.Equal(80, PlayerStatic.GetAddRevenueDurationTime());
+        Assert.InRange(buff.GetAddRevenueDurationTimeFloat(), 78, 80);
+        Assert.True(buff.HasBuff());
+        Assert.Equal(5, SaveStatic.GetAddRevenueBuffRate());
+    }
+}

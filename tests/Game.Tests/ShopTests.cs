@@ -136,9 +136,34 @@ public class ShopTests
     }
 
     [Fact]
+    public void AdOfferBuysNothingWhenAPackageFillsTheGridWhileItIsOpen()
+    {
+        // A full grid with a package waiting: a merge frees a slot just before the buy opens the
+        // offer, and the package takes that slot while the offer is open.
+        HostRun host = Game(p =>
+        {
+            p.currentItemType = ItemType.Eight;
+            for (int i = 5; i < 15; i++) p.itemComList.Add(new ItemSave { id = i, itemType = ItemType.One });
+            p.needToGetAdPackageNum = 1;
+            p.readyToGetAdPackage = true;
+        });
+        const string grid = "UI/UIRoot/MainPanel/Middle/EmptyItemGroup/Line1/";
+        const string panel = "UI/UIRoot/AdFireworkUpPanel";
+        string o = host.Play("wait 300.2\ndrag " + grid + "Slot0 " + grid + "Slot1\nclick UI/UIRoot/MainPanel/Bottom/UpgradeBtn\nwait 0.1\n" +
+            "click " + Row + "/BuyBtn\nwait 1\nshow " + panel + "\nclick " + panel + "/Down/EnsureBtn\nwait 1\nshow " + Shop + "/Middle/EnoughSpaceRemind");
+        Assert.DoesNotContain("[Exception]", o);
+        Assert.Contains(panel + "/Down/EnsureBtn [button]", o);
+        Assert.Contains("EnoughSpaceRemind/Text text=\"No More Parking Spaces\"", o);
+        PlayerInfo s = host.Player();
+        Assert.Equal(10, s.itemComList.Count);
+        Assert.Equal(1000000, s.coin);
+    }
+
+    [Fact]
     public void NewestBuyableRowTurnsToVideoAfter300sAndGivesItFree()
     {
-        HostRun host = Game(p => p.currentItemType = ItemType.Ten);
+        // Too few coins for No.08: back in the coin state its button is off, whatever the ad.
+        HostRun host = Game(p => { p.currentItemType = ItemType.Ten; p.coin = 100; });
         string row8 = Row + "#8";
         string o = host.Play(Open + "wait 298\nshow " + Content + "\nwait 2\nshow " + row8 + "\nclick " + row8 + "/BuyBtn\nwait 1\nshow " + row8);
         Assert.DoesNotContain("[Exception]", o);
@@ -148,9 +173,10 @@ public class ShopTests
         Assert.Contains(row8 + "/BuyBtn/Ad\n", shows[0]);
         Assert.Contains(row8 + "/BuyBtn [button]", shows[0]);
         Assert.Contains("BuyBtn/Unlock/Text", shows[1]);
+        Assert.Contains(row8 + "/BuyBtn [button off]", shows[1]);
         PlayerInfo s = host.Player();
         Assert.Equal(ItemType.Eight, Assert.Single(s.itemComList).itemType);
-        Assert.Equal(1000000, s.coin);
+        Assert.Equal(100, s.coin);
         Assert.Equal(1, s.fireworkList[7].ownNum);
     }
 }
