@@ -130,12 +130,12 @@ public class GiftPanel : UIObject
 
     private void OnClickWatchVideoBtn()
     {
-        // Blocks re-entry for the whole spin; ShowGiftResult clears the flag.
+        // Blocks re-entry for the whole spin; OnRotatePlate sets the flag and ShowGiftResult
+        // clears it, so a video that is skipped or fails leaves the button live.
         if (isRotate)
         {
             return;
         }
-        isRotate = true;
         Mgr.audioMgr.PlayButtonPress();
         // During the guide the spin starts without an ad.
         if (!isGuide && Mgr.adMgr.IsRADReady())
@@ -171,6 +171,7 @@ public class GiftPanel : UIObject
 
     private void OnRotatePlate()//旋转开始
     {
+        isRotate = true;
         // Close stays disabled while the plate spins and is re-enabled in ShowGiftResult.
         m_panel.CloseBtn.enabled = false;
         giftPanelLightGroupControlCom.ShowOneByOne();
@@ -267,7 +268,7 @@ public class GiftPanel : UIObject
                 angle = UnityEngine.Random.Range(151f, 210f) - r * 360;
                 break;
             case GiftType.Coin10h:
-                angle = UnityEngine.Random.Range(211f, 270f) + r * 360;
+                angle = UnityEngine.Random.Range(211f, 270f) - r * 360;
                 break;
             case GiftType.Speed2m:
                 angle = UnityEngine.Random.Range(271f, 330f) - r * 360;

@@ -106,14 +106,14 @@ public class MainPanel : PririTo.UIObject
         long showCoinPerMinu = 0;
         for (int i = 0; i < fireworkList.Count; i++)
         {
-            // Only fireworks with id below 5 count toward the shown income. Per-minute offline
-            // income is divided by 60 with integer division, so each firework under 60 per minute
-            // adds nothing.
+            // Only fireworks with id below 5 count toward the shown income. The per-minute sum is
+            // turned into per second once, after the loop.
             if (fireworkList[i].id < 5)
             {
-                showCoinPerMinu += SaveStatic.GetFireworkOfflinePerMinu(fireworkList[i].itemType) / 60;
+                showCoinPerMinu += SaveStatic.GetFireworkOfflinePerMinu(fireworkList[i].itemType);
             }
         }
+        showCoinPerMinu /= 60;
         GameStatic.CoinPerMin = showCoinPerMinu;
         m_panel.CoinPerMinText.text = StringUtils.GetNumStr(showCoinPerMinu) + "/s";
     }

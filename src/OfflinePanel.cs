@@ -81,7 +81,7 @@ public class OfflinePanel : UIObject
         }
         else
         {
-            SaveStatic.SetCoin(SaveStatic.GetCoin() + totalMoney * 2);
+            SaveStatic.SetCoin(SaveStatic.GetCoin() + totalMoney);
             Mgr.uiMgr.Close<OfflinePanel>(false);
         }
     }
