@@ -150,10 +150,6 @@ public class GiftPanel : UIObject
             guidePanel.HideBg();
             OnRotatePlate();
         }
-        else
-        {
-            isRotate = false;
-        }
     }
 
     private void OnClickCloseBtn()
