@@ -67,12 +67,17 @@ namespace PririTo
         {
             
 
-            www = new WWW(PROTO_PATH);
+            www = new WWW(new System.Uri(PROTO_PATH).AbsoluteUri);
 
             progressValue = www.progress;
-            yield return www;
+            while (!www.isDone)
+            {
+                yield return null;
+                progressValue = www.progress;
+            }
 
             m_data = ProtoBuf.Serializer.Deserialize<DataSources>(new System.IO.MemoryStream(www.bytes));
+            www.Dispose();
         }
 
         public float GetProgress()
@@ -90,6 +95,7 @@ namespace PririTo
             {
                 SupportBehavior.inst.StopCoroutine(loadCoroutine);
                 loadCoroutine = null;
+                www.Dispose();
             }
             m_data = null;
         }

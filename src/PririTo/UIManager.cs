@@ -36,8 +36,8 @@ namespace PririTo
 
         public void Init()
         {
-            // If a "UIRoot" object already exists, nothing is built. The NGUI branch builds
-            // nothing either.
+            // If a "UIRoot" object already exists, nothing is built and its top object is the
+            // root. The NGUI branch builds nothing either.
             uiRoot = GameObject.Find("UIRoot");
             if (uiRoot == null)
             {
@@ -49,6 +49,10 @@ namespace PririTo
                 {
 
                 }
+            }
+            else
+            {
+                root = uiRoot.transform.root.gameObject;
             }
         }
 
@@ -282,7 +286,9 @@ namespace PririTo
             T ui = Get<T>();
             if (ui != null)
             {
-                totalUILayer -= 10;
+                // A system panel that is only hidden keeps its layer.
+                if (!ui.isSystemUI || force)
+                    totalUILayer -= 10;
                 Close(ui, force);
             }
         }
@@ -414,13 +420,14 @@ namespace PririTo
                 {
                     maskUIs.Remove(uiObj);
                     // When other masked panels remain, the mask is moved in front of the most
-                    // recently added one. Only the last removal destroys it. A panel that was
-                    // never masked leaves everything unchanged.
+                    // recently added one and sorts one step below it. Only the last removal
+                    // destroys it. A panel that was never masked leaves everything unchanged.
                     if (maskUIs.Count > 0)
                     {
                         UIObject latestObj = maskUIs[maskUIs.Count - 1];
                         int maskIndex = latestObj.m_go.transform.GetSiblingIndex();
                         mask.transform.SetSiblingIndex(maskIndex);
+                        mask.GetComponent<Canvas>().sortingOrder = latestObj.GetCurrentSortLayer() - 1;
                     }
                     else
                     {

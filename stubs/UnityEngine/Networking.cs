@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Networking and UnityEngine.WWW (Unity engine): UnityWebRequest,
-// DownloadHandler and WWW over files (a path or file://) and http(s):// via HttpClient. A request
+// DownloadHandler and WWW over file:// and http(s):// via HttpClient. A request
 // is done on a later frame; error is null on success.
 using System;
 using System.IO;
@@ -19,7 +19,9 @@ namespace UnityEngine.Networking
         internal Fetch(string url)
         {
             if (url.StartsWith("http://") || url.StartsWith("https://")) task = Task.Run(() => Http(url));
-            else task = Task.FromResult(ReadFile(url.StartsWith("file://") ? new Uri(url).LocalPath : url));
+            else if (url.StartsWith("file://")) task = Task.FromResult(ReadFile(new Uri(url).LocalPath));
+            // As in Unity, a url without a scheme is no file: "/a/b" is taken as https://localhost/a/b.
+            else task = Task.FromResult((new byte[0], "Cannot connect to destination host"));
         }
 
         static (byte[], string) ReadFile(string path)
@@ -87,5 +89,6 @@ namespace UnityEngine
         public bool isDone => m_Fetch.isDone;
         public float progress => isDone ? 1 : 0;
         public byte[] bytes => m_Fetch.data ?? new byte[0];
+        public void Dispose() { }
     }
 }

@@ -150,6 +150,10 @@ public class FrameworkTests
         Assert.True(hand.Find("HandImg").gameObject.activeInHierarchy);
         Assert.NotEqual(Vector3.one, hand.localScale);
 
+        // A new kind shown over the hand and closed again: the shared mask goes back beneath the hand.
+        Mgr.uiMgr.Add<FireworkShowPanel>();
+        Mgr.uiMgr.Close<FireworkShowPanel>();
+        EngineLoop.Run(0.1f);
         InputSim.Click(InputSim.ScreenPointOf(game.UI("TutorialHandPanel/EvtLayer").gameObject));
         EngineLoop.Run(0.1f);
         Assert.True(tap.IsFinish());
@@ -170,6 +174,14 @@ public class FrameworkTests
         again.Dispose();
         Assert.True(tapAgain.IsFinish());
         Assert.False(forcedAgain.IsFinish());
+    }
+
+    [Fact]
+    public void UIManagerInitedOverAnExistingUIRoot()
+    {
+        var ui = new UIManager(Mgr.assetMgr, Mgr.cacheMgr, eUIType.UGUI, eUIMatchType.Dock);
+        ui.Init();
+        Assert.True(ui.IsInited());
     }
 
     [Fact]
