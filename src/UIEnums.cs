@@ -44,7 +44,7 @@ public enum eUIEffect
 	TweenScaleIn,
 	TweenAlphaOut,
 	TweenHorizontalOut,
-	TweenVecticalOut,
+	TweenVerticalOut,
 	TweenScaleOut,
 }
 

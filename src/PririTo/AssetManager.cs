@@ -53,8 +53,7 @@ namespace PririTo
             LoadFromSD(eAssetType.Text, name, (req) => callback(req.downloadHandler.text), progressCb);
         }
 
-        // Nothing in the game loads these from the device, and the engine stand-in decodes no
-        // image, audio or bundle data.
+        // Nothing in the game loads these from the device.
         public void LoadTextureFromSD(string name, Action<Texture2D> callback, Action<float> progressCb)
         {
             throw new NotSupportedException("LoadTextureFromSD");

@@ -10,7 +10,7 @@ namespace PririTo
     /// </summary>
     public class AudioManager : IAudioManager, IMgr
     {
-        // Clips are blank placeholders, so a sound object is removed after this fixed time.
+        // A sound object is removed after this fixed time.
         const float SOUND_LIFE_SEC = 2f;
 
         protected IAssetManager assetMgr;

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace PririTo
 {
     /// <summary>
-    /// Places effect prefabs (Resources/Effect) in the world, optionally removed after duation seconds.
+    /// Places effect prefabs (Resources/Effect) in the world, optionally removed after duration seconds.
     /// </summary>
     public class EffectManager : IEffectManager, IMgr
     {
@@ -32,13 +32,13 @@ namespace PririTo
         {
         }
 
-        public void CreateEffect(string name, Vector3 pos, bool autoDestroy, float duation = 2f)
+        public void CreateEffect(string name, Vector3 pos, bool autoDestroy, float duration = 2f)
         {
             GameObject go = GameObject.Instantiate(assetMgr.LoadFromResource<GameObject>(eAssetType.Effect, name));
             go.transform.position = pos;
             if (autoDestroy)
             {
-                AutoDestroyCom.AutoDestroy(go, duation);
+                AutoDestroyCom.AutoDestroy(go, duration);
             }
         }
 

@@ -34,7 +34,7 @@ namespace PririTo
         public override void OnStart()
         {
             MakeHandUI();
-            RegistListener();
+            RegisterListener();
         }
 
         private void MakeHandUI()
@@ -62,7 +62,7 @@ namespace PririTo
 
 
 
-        void RegistListener()
+        void RegisterListener()
         {
             handPnl.onClick = OnClick;
             handPnl.onClickUp = OnClickUp;

@@ -77,11 +77,11 @@ namespace PririTo
 
         public void ChangeScene(SceneData scene, Action<float> progressCb, Action finishCb)
         {
-            SupportBehavior.inst.StartCoroutine(RunLoadMutiScenes(scene, progressCb, finishCb));
+            SupportBehavior.inst.StartCoroutine(RunLoadMultiScenes(scene, progressCb, finishCb));
         }
 
 
-        IEnumerator RunLoadMutiScenes(SceneData scene, Action<float> progressCb, Action finishCb)
+        IEnumerator RunLoadMultiScenes(SceneData scene, Action<float> progressCb, Action finishCb)
         {
             isLoadingScene = true;
             string activeSceneName = scene.sceneNames[0];
@@ -98,12 +98,12 @@ namespace PririTo
             }
             for (int i = 1; i < scene.sceneNames.Count; i++)
             {
-                AsyncOperation mutiOp = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(scene.sceneNames[i], LoadSceneMode.Additive);
-                while (!mutiOp.isDone)
+                AsyncOperation multiOp = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(scene.sceneNames[i], LoadSceneMode.Additive);
+                while (!multiOp.isDone)
                 {
                     if (progressCb != null)
                     {
-                        progressCb((i / ((float)scene.sceneNames.Count) + (mutiOp.progress * (1.0f / scene.sceneNames.Count))) * SCENE_PERCENT);
+                        progressCb((i / ((float)scene.sceneNames.Count) + (multiOp.progress * (1.0f / scene.sceneNames.Count))) * SCENE_PERCENT);
                     }
 
                     yield return new WaitForFixedUpdate();

@@ -11,7 +11,7 @@ namespace PririTo
 
         private BaseTutorial currentTutorial;
 
-        private PlayerRecordInfo playerInfo;
+        private PlayerRecordInfo playerRecordInfo;
 
         private List<BaseTutorial> tutorials = new List<BaseTutorial>();
 
@@ -25,24 +25,24 @@ namespace PririTo
             // Tutorials must be registered before the refresh. Otherwise the saved record is not
             // padded to cover them and their finish flags are never set.
             InitTutorials();
-            RefreshTutorialFinishs();
+            RefreshTutorialFinishes();
 
             SupportBehavior.inst.m_onUpdate.Add(OnUpdate);
         }
 
-        public void RefreshTutorialFinishs()
+        public void RefreshTutorialFinishes()
         {
-            playerInfo = saveMgr.Load<PlayerRecordInfo>();
+            playerRecordInfo = saveMgr.Load<PlayerRecordInfo>();
             // This pads the saved record with 0 (unfinished) so that every tutorial index exists.
             // A save holding 3 entries with 5 tutorials gains two zeros and is saved. Entries are
             // matched by position, so registration order must stay fixed.
-            if (playerInfo.tutorialRecord.Count < tutorials.Count)
+            if (playerRecordInfo.tutorialRecord.Count < tutorials.Count)
             {
-                for (int i = playerInfo.tutorialRecord.Count; i < tutorials.Count; i++)
+                for (int i = playerRecordInfo.tutorialRecord.Count; i < tutorials.Count; i++)
                 {
-                    playerInfo.tutorialRecord.Add(0);
+                    playerRecordInfo.tutorialRecord.Add((int)eTutorialState.UnFinish);
                 }
-                saveMgr.Save<PlayerRecordInfo>(playerInfo);
+                saveMgr.Save<PlayerRecordInfo>(playerRecordInfo);
             }
 
             for (int i = 0, count = tutorials.Count; i < count; i++)
@@ -54,7 +54,7 @@ namespace PririTo
                 }
                 else
                 {
-                    tutorials[i].SetFinish(playerInfo.tutorialRecord[i] == 1);
+                    tutorials[i].SetFinish(playerRecordInfo.tutorialRecord[i] == (int)eTutorialState.Finish);
                 }
             }
         }
@@ -102,10 +102,10 @@ namespace PririTo
             // starts. id indexes tutorials directly and must be in range.
             if (currentTutorial != null && currentTutorial.IsFinish() == false)
             {
-                RefreshPlayRecordInfo(0);
+                RefreshPlayerRecordInfo((int)eTutorialState.UnFinish);
             }
 
-            RefreshTutorialFinishs();
+            RefreshTutorialFinishes();
             if (tutorials[id].IsFinish() == false)
             {
                 currentTutorial = tutorials[id];
@@ -120,15 +120,15 @@ namespace PririTo
         {
             // Write 1 while currentTutorial is still set, because the index comes from it.
             // Clearing it first would make IndexOf return -1.
-            RefreshPlayRecordInfo(1);
-            RefreshTutorialFinishs();
+            RefreshPlayerRecordInfo((int)eTutorialState.Finish);
+            RefreshTutorialFinishes();
             currentTutorial = null;
         }
 
         /// <summary>
         /// 存储完成情况到本地
         /// </summary>
-        public void RefreshPlayRecordInfo(int result)
+        public void RefreshPlayerRecordInfo(int result)
         {
             PlayerRecordInfo info = saveMgr.Load<PlayerRecordInfo>();
             int index = tutorials.IndexOf(currentTutorial);

@@ -60,8 +60,8 @@ namespace PririTo
         {
             // Readiness needs the canvas rect to still equal the 720x1280 design size set in
             // CreateCanvas, so both values must change together.
-            return assetMgr.IsInited() && uiRoot != null && root.GetComponent<RectTransform>().sizeDelta.x == 720 &&
-                root.GetComponent<RectTransform>().sizeDelta.y == 1280;
+            return assetMgr.IsInited() && uiRoot != null && root.GetComponent<RectTransform>().sizeDelta.x == Const.APP_WIDTH &&
+                root.GetComponent<RectTransform>().sizeDelta.y == Const.APP_HEIGHT;
         }
 
         public bool CanSkip()
@@ -121,7 +121,7 @@ namespace PririTo
             canvas.sortingOrder = 0;
             r.layer = LayerMask.NameToLayer("UI");
             RectTransform rect = canvas.gameObject.GetComponent<RectTransform>();
-            rect.sizeDelta = new Vector2(720, 1280);
+            rect.sizeDelta = new Vector2(Const.APP_WIDTH, Const.APP_HEIGHT);
             return canvas;
         }
 
@@ -146,7 +146,7 @@ namespace PririTo
         {
             CanvasScaler scaler = root.AddComponent<CanvasScaler>();
             scaler.uiScaleMode = CanvasScaler.ScaleMode.ScaleWithScreenSize;
-            scaler.referenceResolution = new Vector2(720, 1280);
+            scaler.referenceResolution = new Vector2(Const.APP_WIDTH, Const.APP_HEIGHT);
             // A value of 0 makes scaling follow screen width only.
             scaler.matchWidthOrHeight = 0;
             scaler.scaleFactor = 1.0f;
@@ -187,8 +187,8 @@ namespace PririTo
         private void CreateEventSystem(GameObject r)
         {
             GameObject go = new GameObject("EventSystem");
-            EventSystem system = go.AddComponent<EventSystem>();
-            StandaloneInputModule module = go.AddComponent<StandaloneInputModule>();
+            go.AddComponent<EventSystem>();
+            go.AddComponent<StandaloneInputModule>();
             go.transform.SetParent(r.transform);
         }
 
@@ -384,7 +384,7 @@ namespace PririTo
                 // only the most recently added panel is closed.
                 if (m_currentUI[i].GetType() == typeof(UILuaPanel) && ((UILuaPanel)m_currentUI[i]).name.Equals(name))
                 {
-                    UIObject ui = (UIObject)m_currentUI[i];
+                    UIObject ui = m_currentUI[i];
                     m_currentUI.Remove(ui);
                     ui.Close();
                     break;

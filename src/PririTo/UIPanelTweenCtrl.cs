@@ -50,7 +50,7 @@ namespace PririTo
                 AnimObjPos(go, Vector3.zero, new Vector3(-Screen.width, 0));
                 AnimObjAlpha(go, 1, 0);
             }
-            if (options.Contains(eUIEffect.TweenVecticalOut))
+            if (options.Contains(eUIEffect.TweenVerticalOut))
             {
                 has = true;
                 AnimObjPos(go, Vector3.zero, new Vector3(0, -Screen.height));

@@ -10,10 +10,10 @@ namespace PririTo
         string localPath;
         string webPath;
         ILoadManager loadMgr;
-        public UpdateFile(ILoadManager _loadMgr,string l, string w)
+        public UpdateFile(ILoadManager _loadMgr,string _localPath, string _webPath)
         {
-            this.localPath = l;
-            this.webPath = w;
+            this.localPath = _localPath;
+            this.webPath = _webPath;
             this.loadMgr = _loadMgr;
         }
 

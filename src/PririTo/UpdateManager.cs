@@ -52,7 +52,7 @@ namespace PririTo
                     }, (p) => {
                         progressCb(fileUpdated/(float)fileCount+ (1 / (float)fileCount)*p);
                     },errorCb);
-;                }
+                }
             },errorCb);
         }
 
@@ -67,7 +67,7 @@ namespace PririTo
                     loadMgr.LoadFromLocal(path, eAssetType.Text, (progress) => {}, (obj) => {
                         var str = Encoding.UTF8.GetString(((UnityWebRequest)obj).downloadHandler.data);
                         var strA = str.Split('\n');
-                        var dataStr = DateTime.Now.ToString("yyyyMMddHHmmss");
+                        var dateStr = DateTime.Now.ToString("yyyyMMddHHmmss");
                         var files = new List<UpdateFile>();
                         for (int i = 0; i < strA.Length; i++)
                         {
@@ -87,16 +87,16 @@ namespace PririTo
                             {
                                 Directory.CreateDirectory(dir);
                             }
-                            var _web = webPath + "?v=" + dataStr;
-                            bool flag = !File.Exists(file);
-                            if (!flag)
+                            var _web = webPath + "?v=" + dateStr;
+                            bool needsUpdate = !File.Exists(file);
+                            if (!needsUpdate)
                             {
                                 var md5Web = ss[2].Trim();
                                 var md5A = IOHelper.md5file(file);
                                 Debug.Log(md5Web + "-----------" + md5A + "-----------"+ss[1]);
-                                flag = !md5Web.Equals(md5A);
+                                needsUpdate = !md5Web.Equals(md5A);
                             }
-                            if (flag)
+                            if (needsUpdate)
                             {
                                 var uf = new UpdateFile(loadMgr,file, _web);
                                 files.Add(uf);
