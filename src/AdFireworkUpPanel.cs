@@ -31,14 +31,13 @@ public class AdFireworkUpPanel : UIObject
         base.Close();
     }
 
-    public void InitFirework(Firework t)
+    public void InitFirework(Firework firework)
     {
-        currentFirework = t;
-        int id = t.id;
-        Sprite currentSprite = FireworkModel.inst.GetBigSpriteWithId(id);
+        currentFirework = firework;
+        Sprite currentSprite = FireworkModel.inst.GetBigSpriteWithId(firework.id);
 
-        int nextIdx = FireworkModel.inst.GetCanBuyFireworkId();
-        Sprite nextSprite = FireworkModel.inst.GetSpriteWithId(nextIdx);
+        int nextId = FireworkModel.inst.GetCanBuyFireworkId();
+        Sprite nextSprite = FireworkModel.inst.GetSpriteWithId(nextId);
 
         m_panel.FireworkCurrent.overrideSprite = currentSprite;
         m_panel.FireworkNext.overrideSprite = nextSprite;

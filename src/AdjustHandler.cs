@@ -28,10 +28,10 @@ public class AdjustHandler:BaseAnalytics {
     {
         if(this.installCallback!=null)
         {
-            // Paid install (1) only when a network is reported and its name does not contain
-            // "organic" in any case; an empty network counts as organic (0).
-            bool flag = !string.IsNullOrEmpty(attri.network) && attri.network.ToLower().IndexOf("organic") < 0;
-            this.installCallback((eInstallRef)(flag?1:0), attri.campaign);
+            // Paid install (AD) only when a network is reported and its name does not contain
+            // "organic" in any case; an empty network counts as organic (GP).
+            bool isPaid = !string.IsNullOrEmpty(attri.network) && attri.network.ToLower().IndexOf("organic") < 0;
+            this.installCallback(isPaid ? eInstallRef.AD : eInstallRef.GP, attri.campaign);
         }
     }
 

@@ -148,7 +148,7 @@ public class ChapterCom : BaseFSMCom
         EvtDispatcher.AddListener(Events.OnEndDrag, OnEndDrag);
         EvtDispatcher.AddListener(Events.OnPointerUp, OnPointerUp);
         EvtDispatcher.AddListener(Events.OnBuyFirework, OnBuyFirework);
-        EvtDispatcher.AddListener(Events.OnClickPackageFirework, OnFinshShakeCreateEff);
+        EvtDispatcher.AddListener(Events.OnClickPackageFirework, OnFinishShakeCreateEff);
         EvtDispatcher.AddListener(Events.OnAskForLauncherGuide, OnAskForLauncherGuide);
         EvtDispatcher.AddListener(Events.OnShowAdsGuide, OnShowAdsGuide);
         EvtDispatcher.AddListener(Events.OnAskForReadyForSpeedUpAdsGuide, OnAskForReadyForSpeedUpAdsGuide);
@@ -262,7 +262,7 @@ public class ChapterCom : BaseFSMCom
         guidePanel.ReadyToShowLauncherGuide();
     }
 
-    private void OnFinshShakeCreateEff(object[] args)
+    private void OnFinishShakeCreateEff(object[] args)
     {
         // args[0] is the Transform where the package effect plays.
         Transform t = (Transform)args[0];
@@ -297,8 +297,8 @@ public class ChapterCom : BaseFSMCom
             long coin = 0;
             if (needToAddNum)
             {
-                float f1 = SaveStatic.GetReduceCostShopResult(SaveStatic.GetReduceCostShopLv());
-                coin = SaveStatic.GetCoin() - SaveStatic.GetFireworkCost(f, f1);
+                float reduceCost = SaveStatic.GetReduceCostShopResult(SaveStatic.GetReduceCostShopLv());
+                coin = SaveStatic.GetCoin() - SaveStatic.GetFireworkCost(f, reduceCost);
             }
             else
             {
@@ -340,9 +340,9 @@ public class ChapterCom : BaseFSMCom
             ItemType type2 = FireworkModel.inst.GetTypeWithId(buyId);
             CreateItem(num, type2, 0, true);
         }
-        float ff = SaveStatic.GetReduceCostShopResult(SaveStatic.GetReduceCostShopLv());
+        float reduceCost = SaveStatic.GetReduceCostShopResult(SaveStatic.GetReduceCostShopLv());
         long coin = 0;
-        coin = SaveStatic.GetCoin() - SaveStatic.GetFireworkCost(f, ff);
+        coin = SaveStatic.GetCoin() - SaveStatic.GetFireworkCost(f, reduceCost);
         bool canLevelUp = GetExperience();
         SaveStatic.BuyFirework(buyId, false, coin, ownExperience, level);
         EvtDispatcher.Trigger(Events.OnGetExperience);
@@ -384,7 +384,7 @@ public class ChapterCom : BaseFSMCom
             return;
         }
 
-        float ff = SaveStatic.GetReduceCostShopResult(SaveStatic.GetReduceCostShopLv());
+        float reduceCost = SaveStatic.GetReduceCostShopResult(SaveStatic.GetReduceCostShopLv());
         long coin = 0;
         // Experience is added before saving so BuyFirework stores the new experience and level.
         bool canLevelUp = GetExperience();
@@ -395,7 +395,7 @@ public class ChapterCom : BaseFSMCom
         }
         else
         {
-            coin = SaveStatic.GetCoin() - SaveStatic.GetFireworkCost(f, ff);
+            coin = SaveStatic.GetCoin() - SaveStatic.GetFireworkCost(f, reduceCost);
         }
 
         SaveStatic.BuyFirework(f.id, needToAddNum, coin, ownExperience, level);
@@ -430,7 +430,7 @@ public class ChapterCom : BaseFSMCom
             iItemContainerList[i].UnlockItem(launcherArray[i]);
             iItemContainerList[i].InitCreateEffectPos(createEffectPos);
         }
-        bool[] itemArray = SaveStatic.GetEmptyIterArray();
+        bool[] itemArray = SaveStatic.GetEmptyItemArray();
         if (itemArray.Length + launcherArray.Length != iItemContainerList.Count)
         {
             Debug.LogError("Wrong Merge and Place pos Num");
@@ -482,25 +482,25 @@ public class ChapterCom : BaseFSMCom
         }
 
 
-        Transform emptyItemVec = mainPanel.GetEmptyItemLine1();
-        int emptyItemVecNum = emptyItemVec.childCount;
-        for (int i = 0; i < emptyItemVec.childCount; i++)
+        Transform emptyItemLine1 = mainPanel.GetEmptyItemLine1();
+        int emptyItemLine1Num = emptyItemLine1.childCount;
+        for (int i = 0; i < emptyItemLine1.childCount; i++)
         {
-            EmptyItemCom emptyCom = emptyItemVec.GetChild(i).gameObject.GetMissingComponent<EmptyItemCom>();
+            EmptyItemCom emptyCom = emptyItemLine1.GetChild(i).gameObject.GetMissingComponent<EmptyItemCom>();
             emptyCom.id = id++;
             iItemContainerList.Add(emptyCom);
         }
 
-        Transform emptyItemVec1 = mainPanel.GetEmptyItemLine2();
-        int emptyItemVecNum1 = emptyItemVec1.childCount;
-        for (int i = 0; i < emptyItemVec1.childCount; i++)
+        Transform emptyItemLine2 = mainPanel.GetEmptyItemLine2();
+        int emptyItemLine2Num = emptyItemLine2.childCount;
+        for (int i = 0; i < emptyItemLine2.childCount; i++)
         {
-            EmptyItemCom emptyCom = emptyItemVec1.GetChild(i).gameObject.GetMissingComponent<EmptyItemCom>();
+            EmptyItemCom emptyCom = emptyItemLine2.GetChild(i).gameObject.GetMissingComponent<EmptyItemCom>();
             emptyCom.id = id++;
             iItemContainerList.Add(emptyCom);
         }
 
-        emptyItemComNum = emptyItemVecNum + emptyItemVecNum1;
+        emptyItemComNum = emptyItemLine1Num + emptyItemLine2Num;
     }
 
     private void InitItemList()
@@ -521,13 +521,13 @@ public class ChapterCom : BaseFSMCom
     private void OnStartDrag(object[] args)
     {
         ItemCom itemCom = (ItemCom)args[1];
-        int iitemComTemp = -1;
+        int containerId = -1;
         for (int i = 0; i < iItemContainerList.Count; i++)
         {
             if (iItemContainerList[i].itemCom != null
                 && iItemContainerList[i].itemCom.ownItem.Equals(itemCom.ownItem))
             {
-                iitemComTemp = iItemContainerList[i].id;
+                containerId = iItemContainerList[i].id;
                 break;
             }
         }
@@ -535,14 +535,14 @@ public class ChapterCom : BaseFSMCom
         // Ids of 5 and up are taken as grid slots and lower ids as launchers. This agrees with
         // launcherItemComNum only while the launcher group has five children. Lifting an item off
         // the grid leaves a placeholder in its slot, linked to itself.
-        if (iitemComTemp >= 5)
+        if (containerId >= 5)
         {
-            CreateItemStop(iitemComTemp, iitemComTemp, itemCom.ownItem.itemType);
+            CreateItemStop(containerId, containerId, itemCom.ownItem.itemType);
         }
-        else if (iitemComTemp != -1)
+        else if (containerId != -1)
         {
             // Lifting from a launcher shows its empty-launcher image.
-            iItemContainerList[iitemComTemp].SetLauncherImg(true);
+            iItemContainerList[containerId].SetLauncherImg(true);
         }
     }
 
@@ -580,25 +580,25 @@ public class ChapterCom : BaseFSMCom
             }
         }
 
-        int iitemComTemp = -1;
+        int containerId = -1;
         for (int i = 0; i < iItemContainerList.Count; i++)
         {
             if (RectTransformUtility.RectangleContainsScreenPoint(iItemContainerList[i].rect, eventData.position,
                 eventData.pressEventCamera))
             {
-                iitemComTemp = iItemContainerList[i].id;
+                containerId = iItemContainerList[i].id;
                 break;
             }
         }
 
         // -1 means the pointer was over no container, and FinishMove sends the item back.
-        if (iitemComTemp < launcherItemComNum && iitemComTemp!=-1)
+        if (containerId < launcherItemComNum && containerId!=-1)
         {
-            FinishMoveLauncher(iitemComTemp, itemCom);
+            FinishMoveLauncher(containerId, itemCom);
         }
         else
         {
-            FinishMove(iitemComTemp, itemCom);
+            FinishMove(containerId, itemCom);
 
 
         }
@@ -681,20 +681,20 @@ public class ChapterCom : BaseFSMCom
             }
         }
 
-        int iitemComTemp = -1;
+        int containerId = -1;
         for (int i = 0; i < itemStopDic.Count; i++)
         {
             if (itemStopDic[i].idItemStopCom == idstop)
             {
-                iitemComTemp = itemStopDic[i].idItemCom;
+                containerId = itemStopDic[i].idItemCom;
                 break;
             }
         }
 
-        if (iitemComTemp != -1)
+        if (containerId != -1)
         {
-            iItemContainerList[iitemComTemp].SetLauncherImg(true);
-            ReturnBack(iItemContainerList[iitemComTemp].itemCom, idstop);
+            iItemContainerList[containerId].SetLauncherImg(true);
+            ReturnBack(iItemContainerList[containerId].itemCom, idstop);
         }
 
         EvtDispatcher.Trigger(Events.OnChangeShowCoinPerMin);
@@ -708,7 +708,7 @@ public class ChapterCom : BaseFSMCom
 
     private void OnRecycleItem(ItemCom ic)
     {
-        float ff = SaveStatic.GetReduceCostShopResult(SaveStatic.GetReduceCostShopLv());
+        float reduceCost = SaveStatic.GetReduceCostShopResult(SaveStatic.GetReduceCostShopLv());
         List<Firework> temDic = SaveStatic.GetFireWorkList();
         int idTemp = FireworkModel.inst.GetIdWithType(ic.ownItem.itemType);
         int currentId = -1;
@@ -723,7 +723,7 @@ public class ChapterCom : BaseFSMCom
 
         if (currentId != -1)
         {
-            long cost = SaveStatic.GetFireworkCost(temDic[currentId], ff);
+            long cost = SaveStatic.GetFireworkCost(temDic[currentId], reduceCost);
             // The refund is 20 % of the firework's cost, truncated. A cost of 1000 gives 200, and
             // a cost of 4 gives 0.
             SaveStatic.SetCoin(SaveStatic.GetCoin() + (long)(cost * 0.2f));
@@ -1066,8 +1066,8 @@ public class ChapterCom : BaseFSMCom
         }
         itemCom.gameObject.SetActive(false);
         Destroy(itemCom.gameObject);
-        ItemCom itemCom1 = iItemContainerList[n].itemCom;
-        itemCom1.ownItem.itemType = temType;
+        ItemCom targetItemCom = iItemContainerList[n].itemCom;
+        targetItemCom.ownItem.itemType = temType;
         // The dragged item's placeholder goes with it, since that item no longer exists.
         DestroyItemStop(itemCom.belongTo.id);
         itemCom.belongTo.FinishLauncherFirework();
@@ -1078,7 +1078,7 @@ public class ChapterCom : BaseFSMCom
             iItemContainerList[n].FinishLauncherFirework();
             iItemContainerList[n].StartLauncherFirework(mainPanel.GetEffectGroup(), (int)temType);
         }
-        itemCom1.ShowMergeAnimation();
+        targetItemCom.ShowMergeAnimation();
         JudgeCurrentItemType(temType);
 
         int idTemp = -1;
@@ -1152,13 +1152,13 @@ public class ChapterCom : BaseFSMCom
     private bool GetExperience()
     {
         bool canLevelUp;
-        float dertaExperience = SaveStatic.GetMergeExperience();
+        float deltaExperience = SaveStatic.GetMergeExperience();
         float totalExperience = SaveStatic.GetTotalExperience();
 
         // Example: own 80 + merge 30 >= total 100 gives level + 1 and resets own to 0, so the
         // extra 10 is lost. Own 50 + 30 gives 80 and the level stays. The caller persists the
         // result.
-        if (dertaExperience + ownExperience >= totalExperience)
+        if (deltaExperience + ownExperience >= totalExperience)
         {
             level = SaveStatic.GetLevel() + 1;
             ownExperience = 0;
@@ -1174,7 +1174,7 @@ public class ChapterCom : BaseFSMCom
         else
         {
             level = SaveStatic.GetLevel();
-            ownExperience = ownExperience + dertaExperience;
+            ownExperience = ownExperience + deltaExperience;
             canLevelUp = false;
 
         }
@@ -1298,7 +1298,7 @@ public class ChapterCom : BaseFSMCom
         EvtDispatcher.RemoveListener(Events.OnBuyFirework, OnBuyFirework);
         EvtDispatcher.RemoveListener(Events.OnAskForLauncherGuide, OnAskForLauncherGuide);
         EvtDispatcher.RemoveListener(Events.OnStartDrag, OnStartDrag);
-        EvtDispatcher.RemoveListener(Events.OnClickPackageFirework, OnFinshShakeCreateEff);
+        EvtDispatcher.RemoveListener(Events.OnClickPackageFirework, OnFinishShakeCreateEff);
         EvtDispatcher.RemoveListener(Events.OnShowAdsGuide, OnShowAdsGuide);
         EvtDispatcher.RemoveListener(Events.OnAskForReadyForSpeedUpAdsGuide, OnAskForReadyForSpeedUpAdsGuide);
         EvtDispatcher.RemoveListener(Events.OnGetAdPackage, OnGetAdPackage);

@@ -15,9 +15,9 @@ public class CoinEffCom : MonoBehaviour
     {
 
     }
-    public void CoinMove(Vector3 tmp, System.Action cb)
+    public void CoinMove(Vector3 targetPos, System.Action cb)
     {
-        t1 = this.transform.DOLocalMove(tmp, 0.3f, false);
+        t1 = this.transform.DOLocalMove(targetPos, 0.3f, false);
         t1.timeScale = 1;
         // Independent of Time.timeScale, so coins still move while the game is slowed or paused.
         t1.SetUpdate(true);

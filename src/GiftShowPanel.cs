@@ -62,11 +62,11 @@ public class GiftShowPanel : UIObject
     /// </summary>
     private long JudgePerMinNum()
     {
-        bool[] rankStatusArray = SaveStatic.GetLauncherItemArray();
+        bool[] launcherItemArray = SaveStatic.GetLauncherItemArray();
         int count = 0;//追踪状态的处于启动的数量
-        for (int i = 0; i < rankStatusArray.Length; i++)
+        for (int i = 0; i < launcherItemArray.Length; i++)
         {
-            if (rankStatusArray[i])
+            if (launcherItemArray[i])
             {
                 count++;
             }
@@ -95,15 +95,15 @@ public class GiftShowPanel : UIObject
                 m_panel.LevelGoodImg.overrideSprite = coinImg;
                 // One hour of income is per-minute times 60; Coin10h uses times 600. Example: 250
                 // per minute gives 15000 and 150000.
-                long reward1_1 = JudgePerMinNum() * 60;
-                SaveStatic.SetCoin(SaveStatic.GetCoin() + reward1_1);
-                m_panel.MessageTxt.text = Mgr.localizationMgr.GetStr("Get") + StringUtils.GetNumStr(reward1_1) + Mgr.localizationMgr.GetStr("Coins");
+                long coin1h = JudgePerMinNum() * 60;
+                SaveStatic.SetCoin(SaveStatic.GetCoin() + coin1h);
+                m_panel.MessageTxt.text = Mgr.localizationMgr.GetStr("Get") + StringUtils.GetNumStr(coin1h) + Mgr.localizationMgr.GetStr("Coins");
                 break;
             case GiftType.Coin10h://给钱
                 m_panel.LevelGoodImg.overrideSprite = coinImg;
-                long reward1_2 = JudgePerMinNum() * 60 * 10;
-                SaveStatic.SetCoin(SaveStatic.GetCoin() + reward1_2);
-                m_panel.MessageTxt.text = Mgr.localizationMgr.GetStr("Get") + StringUtils.GetNumStr(reward1_2) + Mgr.localizationMgr.GetStr("Coins");
+                long coin10h = JudgePerMinNum() * 60 * 10;
+                SaveStatic.SetCoin(SaveStatic.GetCoin() + coin10h);
+                m_panel.MessageTxt.text = Mgr.localizationMgr.GetStr("Get") + StringUtils.GetNumStr(coin10h) + Mgr.localizationMgr.GetStr("Coins");
                 break;
             case GiftType.Double30m://双倍礼包
                 m_panel.LevelGoodImg.overrideSprite = doubleImg;

@@ -31,7 +31,7 @@ public class Guide : MonoBehaviour
 
         target.GetComponent<RectTransform>().GetWorldCorners(corners);
         //target中心到对角线的距离
-        diameter = Vector2.Distance(WordToCanvasPos(canvas, corners[0]), WordToCanvasPos(canvas, corners[2])) / 2;
+        diameter = Vector2.Distance(WorldToCanvasPos(canvas, corners[0]), WorldToCanvasPos(canvas, corners[2])) / 2;
 
         //target的屏幕坐标
         var posX = corners[0].x + (corners[3].x - corners[0].x) / 2;
@@ -53,7 +53,7 @@ public class Guide : MonoBehaviour
         for (var i = 0; i < corners.Length; i++)
         {
             // current is not reset here, so it keeps any larger value left from an earlier start.
-            current = Mathf.Max(Vector3.Distance(WordToCanvasPos(canvas, corners[i]), targetWorldPos), current);
+            current = Mathf.Max(Vector3.Distance(WorldToCanvasPos(canvas, corners[i]), targetWorldPos), current);
         }
 
         material.SetFloat("_Silder", current);
@@ -105,22 +105,22 @@ public class Guide : MonoBehaviour
         {
             if (targetSecondWorldPos.y >= targetWorldPos.y)
             {
-                diameter = Vector2.Distance(WordToCanvasPos(canvas, corners[0]), WordToCanvasPos(canvas, cornersSecond[2])) / 2;
+                diameter = Vector2.Distance(WorldToCanvasPos(canvas, corners[0]), WorldToCanvasPos(canvas, cornersSecond[2])) / 2;
             }
             else
             {
-                diameter = Vector2.Distance(WordToCanvasPos(canvas, corners[1]), WordToCanvasPos(canvas, cornersSecond[3])) / 2;
+                diameter = Vector2.Distance(WorldToCanvasPos(canvas, corners[1]), WorldToCanvasPos(canvas, cornersSecond[3])) / 2;
             }
         }
         else//在第二，第三象限
         {
             if (targetWorldPos.y >= targetSecondWorldPos.y)
             {
-                diameter = Vector2.Distance(WordToCanvasPos(canvas, cornersSecond[0]), WordToCanvasPos(canvas, corners[2])) / 2;
+                diameter = Vector2.Distance(WorldToCanvasPos(canvas, cornersSecond[0]), WorldToCanvasPos(canvas, corners[2])) / 2;
             }
             else
             {
-                diameter = Vector2.Distance(WordToCanvasPos(canvas, cornersSecond[1]), WordToCanvasPos(canvas, corners[3])) / 2;
+                diameter = Vector2.Distance(WorldToCanvasPos(canvas, cornersSecond[1]), WorldToCanvasPos(canvas, corners[3])) / 2;
             }
         }
 
@@ -132,12 +132,12 @@ public class Guide : MonoBehaviour
         //计算碰到的最大距离
         for (var i = 0; i < corners.Length; i++)
         {
-            current = Mathf.Max(Vector3.Distance(WordToCanvasPos(canvas, corners[i]), shaderCenter), current);
+            current = Mathf.Max(Vector3.Distance(WorldToCanvasPos(canvas, corners[i]), shaderCenter), current);
         }
         // cornersSecond holds target corners, not canvas corners, so it rarely raises the maximum.
         for (int i = 0; i < cornersSecond.Length; i++)
         {
-            current = Mathf.Max(Vector3.Distance(WordToCanvasPos(canvas, cornersSecond[i]), shaderCenter), current);
+            current = Mathf.Max(Vector3.Distance(WorldToCanvasPos(canvas, cornersSecond[i]), shaderCenter), current);
         }
 
         material.SetFloat("_Silder", current);
@@ -174,7 +174,7 @@ public class Guide : MonoBehaviour
         }
     }
 
-    private Vector2 WordToCanvasPos(Canvas canvas, Vector3 world)
+    private Vector2 WorldToCanvasPos(Canvas canvas, Vector3 world)
     {
         var re = Vector2.zero;
 

@@ -563,7 +563,7 @@ public class GuidePanel : UIObject
         m_panel.Guide4.transform.localPosition = g4Pos;
         // A one-second loop from the first object to the second that restarts forever until
         // HideAll kills it.
-        Tween t = m_panel.Guide4.transform.DOLocalMove(g42Pos, 1).SetLoops(-1);
+        m_panel.Guide4.transform.DOLocalMove(g42Pos, 1).SetLoops(-1);
     }
     void Step5()
     {
@@ -579,10 +579,10 @@ public class GuidePanel : UIObject
         }
         guideController.StartGuideDouble(guideObjList[0], guideObjList[1]);
         m_panel.Guide6.gameObject.SetActive(true);
-        Vector3 g4Pos = m_panel.Guide6.transform.parent.InverseTransformPoint(guideObjList[0].transform.position);
-        Vector3 g42Pos = m_panel.Guide6.transform.parent.InverseTransformPoint(guideObjList[1].transform.position);
-        m_panel.Guide6.transform.localPosition = g4Pos;
-        Tween t = m_panel.Guide6.transform.DOLocalMove(g42Pos, 1).SetLoops(-1);
+        Vector3 g6Pos = m_panel.Guide6.transform.parent.InverseTransformPoint(guideObjList[0].transform.position);
+        Vector3 g62Pos = m_panel.Guide6.transform.parent.InverseTransformPoint(guideObjList[1].transform.position);
+        m_panel.Guide6.transform.localPosition = g6Pos;
+        m_panel.Guide6.transform.DOLocalMove(g62Pos, 1).SetLoops(-1);
     }
     void Step7()
     {
@@ -682,8 +682,8 @@ public class GuidePanel : UIObject
         }
         guideController.StartGuideSingle(guideObjList[0]);
         m_panel.Guide18.gameObject.SetActive(true);
-        Vector3 g17Pos = m_panel.Guide18.parent.InverseTransformPoint(guideObjList[0].transform.position);
-        m_panel.Guide18.localPosition = g17Pos;
+        Vector3 g18Pos = m_panel.Guide18.parent.InverseTransformPoint(guideObjList[0].transform.position);
+        m_panel.Guide18.localPosition = g18Pos;
     }
     void Step19()
     {
@@ -696,8 +696,8 @@ public class GuidePanel : UIObject
         }
         guideController.StartGuideSingle(guideObjList[0]);
         m_panel.Guide19.gameObject.SetActive(true);
-        Vector3 g18Pos = m_panel.Guide19.parent.InverseTransformPoint(guideObjList[0].transform.position);
-        m_panel.Guide19.localPosition = g18Pos;
+        Vector3 g19Pos = m_panel.Guide19.parent.InverseTransformPoint(guideObjList[0].transform.position);
+        m_panel.Guide19.localPosition = g19Pos;
     }
     void Step20()
     {
@@ -710,8 +710,8 @@ public class GuidePanel : UIObject
         }
         guideController.StartGuideSingle(guideObjList[0]);
         m_panel.Guide20.gameObject.SetActive(true);
-        Vector3 g19Pos = m_panel.Guide20.parent.InverseTransformPoint(guideObjList[0].transform.position);
-        m_panel.Guide20.localPosition = g19Pos;
+        Vector3 g20Pos = m_panel.Guide20.parent.InverseTransformPoint(guideObjList[0].transform.position);
+        m_panel.Guide20.localPosition = g20Pos;
     }
     void Step21()
     {
@@ -724,8 +724,8 @@ public class GuidePanel : UIObject
         }
         guideController.StartGuideSingle(guideObjList[0]);
         m_panel.Guide21.gameObject.SetActive(true);
-        Vector3 g20Pos = m_panel.Guide21.parent.InverseTransformPoint(guideObjList[0].transform.position);
-        m_panel.Guide21.localPosition = g20Pos;
+        Vector3 g21Pos = m_panel.Guide21.parent.InverseTransformPoint(guideObjList[0].transform.position);
+        m_panel.Guide21.localPosition = g21Pos;
     }
     void Step22()
     {

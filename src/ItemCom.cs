@@ -64,8 +64,8 @@ public class ItemCom : MonoBehaviour
     }
     private void OnFinishShake(object[] args)
     {
-        Transform loanchTransform = (Transform)args[0];
-        if (loanchTransform.Equals(transform))
+        Transform itemTransform = (Transform)args[0];
+        if (itemTransform.Equals(transform))
         {
             normal.gameObject.SetActive(true);
             fireworkPackage.gameObject.SetActive(false);

@@ -106,8 +106,8 @@ public class ItemFactory
 
         // There is no null check here, unlike ChangeItemStopImg, so the prefab needs an Image
         // child.
-        var itemStopCom = itemObj.GetComponentInChildren<Image>();
-        itemStopCom.overrideSprite = FireworkModel.inst.prefabImage[i];
+        var image = itemObj.GetComponentInChildren<Image>();
+        image.overrideSprite = FireworkModel.inst.prefabImage[i];
         return t;
     }
 

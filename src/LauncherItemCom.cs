@@ -10,7 +10,7 @@ using System;
 /// </summary>
 public class LauncherItemCom : IItemContainer
 {
-    private float startLuancherFireworkTime;
+    private float startLauncherFireworkTime;
     private bool canLauncherFirework;
     public Vector3 fireworkCreatePos;
     private ProjectileMoveScript projectileMoveScript;
@@ -62,8 +62,8 @@ public class LauncherItemCom : IItemContainer
 
     private void OnChangeAddRevenueBuff(object[] args)
     {
-        bool isSpeedUp = (bool)args[0];
-        SetAddRevenueBuffResult(isSpeedUp);
+        bool isAddRevenue = (bool)args[0];
+        SetAddRevenueBuffResult(isAddRevenue);
     }
 
     void Update()
@@ -90,13 +90,13 @@ public class LauncherItemCom : IItemContainer
     {
         // Progress is elapsed time × buff / cooldown, e.g. 3 s × 2 / 10 = 0.6. currentItem is set
         // in PlayFireLauncher, so each cooldown uses the item type seen at the previous shot.
-        float num = (TimeScaleStatic.inst.GetGameTime() - startLuancherFireworkTime) * speedUpBuff / SaveStatic.GetPlayFireworkCd((int)currentItem);
+        float num = (TimeScaleStatic.inst.GetGameTime() - startLauncherFireworkTime) * speedUpBuff / SaveStatic.GetPlayFireworkCd((int)currentItem);
         itemCom.GetCdImg().fillAmount = num;
         if (num >= 1)
         {
             PlayFireLauncher();
             // The timer restarts from now, so any overshoot past 1 is dropped.
-            startLuancherFireworkTime = TimeScaleStatic.inst.GetGameTime();
+            startLauncherFireworkTime = TimeScaleStatic.inst.GetGameTime();
         }
     }
 
@@ -119,7 +119,7 @@ public class LauncherItemCom : IItemContainer
         itemCom.GetCdObj().SetActive(true);
         itemCom.GetCdImg().fillAmount = 0;
         randomCreateEffectPos = createEffectPos;
-        startLuancherFireworkTime = TimeScaleStatic.inst.GetGameTime();
+        startLauncherFireworkTime = TimeScaleStatic.inst.GetGameTime();
     }
 
     private void OnTriggerEnter2D(Collider2D collision)

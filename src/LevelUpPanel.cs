@@ -87,28 +87,28 @@ public class LevelUpPanel : UIObject
     /// </summary>
     private void GetNormalCoin()
     {
-        bool[] lancherItemArray = SaveStatic.GetLauncherItemArray();
-        int lancherItemNum = 0;
-        for (int i = 0; i < lancherItemArray.Length; i++)
+        bool[] launcherItemArray = SaveStatic.GetLauncherItemArray();
+        int launcherItemNum = 0;
+        for (int i = 0; i < launcherItemArray.Length; i++)
         {
-            if (lancherItemArray[i])
+            if (launcherItemArray[i])
             {
-                lancherItemNum++;
+                launcherItemNum++;
             }
         }
         var fireworkList = SaveStatic.GetItemComDic();
-        List<int> fireworkListัnumber = new List<int>();
+        List<int> fireworkTypeList = new List<int>();
         for (int i = 0; i < fireworkList.Count; i++)
         {
-            fireworkListัnumber.Add((int)fireworkList[i].itemType);
+            fireworkTypeList.Add((int)fireworkList[i].itemType);
         }
         // Reversed so the loop takes fireworks from the end of the saved list first.
-        fireworkListัnumber.Reverse();
-        lancherItemNum = fireworkListัnumber.Count < lancherItemNum ? fireworkListัnumber.Count : lancherItemNum;
+        fireworkTypeList.Reverse();
+        launcherItemNum = fireworkTypeList.Count < launcherItemNum ? fireworkTypeList.Count : launcherItemNum;
         long normalCoinTemp = 0;
-        for (int i = 0; i < lancherItemNum; i++)
+        for (int i = 0; i < launcherItemNum; i++)
         {
-            normalCoinTemp += SaveStatic.GetFireworkOfflinePerMinu((ItemType)fireworkListัnumber[i]) * 5;
+            normalCoinTemp += SaveStatic.GetFireworkOfflinePerMinu((ItemType)fireworkTypeList[i]) * 5;
         }
         normalCoin = normalCoinTemp;
     }

@@ -75,7 +75,7 @@ public class MainPanel : PririTo.UIObject
         reduceCost = SaveStatic.GetReduceCostShopResult(SaveStatic.GetReduceCostShopLv());
         // Passing the current coin as both start and end shows the balance without a count
         // animation.
-        ResetPlaneType(SaveStatic.GetCoin());
+        ResetCurrentFirework(SaveStatic.GetCoin());
         AddListener();
         InitWindowLightList();
         AddBuffController();
@@ -143,8 +143,8 @@ public class MainPanel : PririTo.UIObject
     {
         // The event's second argument is false when there was no free slot; the first is not read
         // here.
-        bool IsEmptySureFailed = (bool)args[1];
-        if (!IsEmptySureFailed)
+        bool isBought = (bool)args[1];
+        if (!isBought)
         {
             ShowEnoughSpaceRemind("No More Parking Spaces");
         }
@@ -304,7 +304,7 @@ public class MainPanel : PririTo.UIObject
             EvtDispatcher.Trigger(Events.OnBuyFirework, currentFirework,false, true);
             // Passes the coin balance read before the purchase so the coin text counts down from
             // it to the new balance.
-            ResetPlaneType(coin);
+            ResetCurrentFirework(coin);
             Mgr.analyMgr.Event("BuyMainPanel");
         }
         else
@@ -324,22 +324,21 @@ public class MainPanel : PririTo.UIObject
     /// The firework to sell comes from FireworkModel and indexes the saved list directly, so that
     /// id must be within the list.
     /// </summary>
-    private void ResetPlaneType(long b)
+    private void ResetCurrentFirework(long fromCoin)
     {
         List<Firework> fireworkList = SaveStatic.GetFireWorkList();
         int currentFireworkId = FireworkModel.inst.GetSendFireworkIdAdPackage();
         currentFirework = fireworkList[currentFireworkId];
-        ResetInfo(b);
+        ResetInfo(fromCoin);
     }
 
-    private void ResetInfo(long b)
+    private void ResetInfo(long fromCoin)
     {
         m_panel.BuyBtnImg.overrideSprite = FireworkModel.inst.GetSpriteWithId(currentFirework.id);
 
         m_panel.BuyBtnTxt.text = StringUtils.GetNumStr(SaveStatic.GetFireworkCost(currentFirework, reduceCost));
 
-        long a = b;
-        CoinTextController.Inst.SetTextAnim(m_panel.CoinTxt, a, SaveStatic.GetCoin());
+        CoinTextController.Inst.SetTextAnim(m_panel.CoinTxt, fromCoin, SaveStatic.GetCoin());
 
         // The shop guide is considered only when saved state asks for it and no guide is already
         // open, so it cannot stack.
@@ -369,7 +368,7 @@ public class MainPanel : PririTo.UIObject
     private void OnChangeCoin(object[] args)
     {
         long a = (long)args[0];
-        ResetPlaneType(a);
+        ResetCurrentFirework(a);
     }
 
     public Transform GetEmptyItemGroup()
@@ -436,13 +435,13 @@ public class MainPanel : PririTo.UIObject
         int windowLightNum = GetWindowLightNum(itype);
         // Lights are drawn without repeats from a copy of the list, so windowLightNum must not
         // exceed the number of window lights.
-        List<WindowLightCom> unOpenWindoLightList = new List<WindowLightCom>(windowLightComList);
+        List<WindowLightCom> unopenedWindowLightList = new List<WindowLightCom>(windowLightComList);
         List<WindowLightCom> windowLightCom = new List<WindowLightCom>();
         for (int i = 0; i < windowLightNum; i++)
         {
-            var windowlightCom = unOpenWindoLightList[UnityEngine.Random.Range(0, unOpenWindoLightList.Count)];
+            var windowlightCom = unopenedWindowLightList[UnityEngine.Random.Range(0, unopenedWindowLightList.Count)];
             windowLightCom.Add(windowlightCom);
-            unOpenWindoLightList.Remove(windowlightCom);
+            unopenedWindowLightList.Remove(windowlightCom);
         }
         // Each next light starts 0.1 to 0.2 s later and stays on 0.5 to 1 s longer than the one
         // before, so the lights come on in a staggered wave.
@@ -496,8 +495,8 @@ public class MainPanel : PririTo.UIObject
     private int GetWindowLightNum(ItemType itype)
     {
         int max = -1;
-        Array arrendList = Enum.GetValues(typeof(ItemType));
-        foreach (int value in arrendList)
+        Array itemTypeValues = Enum.GetValues(typeof(ItemType));
+        foreach (int value in itemTypeValues)
         {
             if (value > max)
             {

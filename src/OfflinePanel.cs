@@ -37,10 +37,10 @@ public class OfflinePanel : UIObject
         InitCoinAndLevel(coin);
     }
 
-    private void InitCoinAndLevel(long b)
+    private void InitCoinAndLevel(long fromCoin)
     {
         // Animates the coin label from the value passed in to the saved coin total.
-        CoinTextController.Inst.SetTextAnim(m_panel.CoinText, b, SaveStatic.GetCoin());
+        CoinTextController.Inst.SetTextAnim(m_panel.CoinText, fromCoin, SaveStatic.GetCoin());
         m_panel.LevelText.text = SaveStatic.GetLevel().ToString();
         m_panel.LevelSlider.value = SaveStatic.GetOwnExperience() / SaveStatic.GetTotalExperience();
         m_panel.CoinPerMinText.text = StringUtils.GetNumStr(GameStatic.CoinPerMin) + "/s";

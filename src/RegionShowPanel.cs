@@ -42,9 +42,9 @@ public class RegionShowPanel : UIObject
         InitCoinAndLevel(coin);
     }
 
-    private void InitCoinAndLevel(long b)
+    private void InitCoinAndLevel(long fromCoin)
     {
-        CoinTextController.Inst.SetTextAnim(m_panel.CoinText, b, SaveStatic.GetCoin());
+        CoinTextController.Inst.SetTextAnim(m_panel.CoinText, fromCoin, SaveStatic.GetCoin());
         m_panel.LevelText.text = SaveStatic.GetLevel().ToString();
         m_panel.LevelSlider.value = SaveStatic.GetOwnExperience() / SaveStatic.GetTotalExperience();
         m_panel.CoinPerMinText.text = StringUtils.GetNumStr(GameStatic.CoinPerMin) + "/s";

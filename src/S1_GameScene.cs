@@ -7,7 +7,7 @@ using Random = UnityEngine.Random;
 public class S1_GameScene : MonoBehaviour
 {
     const string NOTIFICATION_TITLE = "Got your money!";
-    const string NOTIFICATION_CONTEXT = "Lots of money waiting for you here. Click and take a look";
+    const string NOTIFICATION_CONTENT = "Lots of money waiting for you here. Click and take a look";
 
     private MainPanel mainPanel;
 
@@ -32,7 +32,7 @@ public class S1_GameScene : MonoBehaviour
         if (!PlayerStatic.HasNotification())
         {
             // The 30 is passed as seconds to the repeating daily notification helper.
-            NotificationUtils.AddNotificationRepeatDayAfterSec(NOTIFICATION_TITLE, NOTIFICATION_CONTEXT, 30);
+            NotificationUtils.AddNotificationRepeatDayAfterSec(NOTIFICATION_TITLE, NOTIFICATION_CONTENT, 30);
             // The stored flag stops the notification from being scheduled again on later runs.
             PlayerStatic.SetNotification(true);
         }

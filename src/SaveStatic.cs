@@ -456,7 +456,7 @@ public class SaveStatic
     }
 
     //获取地表矩阵
-    public static bool[] GetEmptyIterArray()
+    public static bool[] GetEmptyItemArray()
     {
         if (emptyItemArray == null)
         {

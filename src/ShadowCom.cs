@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class ShadowCom : MonoBehaviour
 {
-    const string PROPRETY_SHADOW_PATH = "BallShadow";
+    const string SHADOW_PREFAB_PATH = "BallShadow";
     public Ground m_ground;
     public Vector3 m_defaultScale = Vector3.one;
     public Transform m_selfTrans;
@@ -48,7 +48,7 @@ public class ShadowCom : MonoBehaviour
 
     static public GameObject CreateShadow(float p, Transform t, Ground g)
     {
-        GameObject s = Mgr.assetMgr.LoadFromResource<GameObject>(eAssetType.Prefab, PROPRETY_SHADOW_PATH) as GameObject;
+        GameObject s = Mgr.assetMgr.LoadFromResource<GameObject>(eAssetType.Prefab, SHADOW_PREFAB_PATH) as GameObject;
         // The loaded prefab gets a ShadowCom if it has none.
         s.GetMissingComponent<ShadowCom>().m_plusValue = p;
         s.GetComponent<ShadowCom>().m_target = t;

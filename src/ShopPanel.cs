@@ -66,12 +66,12 @@ public class ShopPanel : UIObject
     }
 
     /// <summary>
-    /// The value in b is where the coin text animation starts and the saved coin count is where it
-    /// ends.
+    /// The value in fromCoin is where the coin text animation starts and the saved coin count is
+    /// where it ends.
     /// </summary>
-    void InitCoinAndLevel(long b)
+    void InitCoinAndLevel(long fromCoin)
     {
-        CoinTextController.Inst.SetTextAnim(m_panel.CoinText, b, SaveStatic.GetCoin());
+        CoinTextController.Inst.SetTextAnim(m_panel.CoinText, fromCoin, SaveStatic.GetCoin());
         m_panel.LevelText.text = SaveStatic.GetLevel().ToString();
         // If both experience getters return integers, this division truncates and the slider sits
         // at 0 until the level is full.
@@ -82,9 +82,9 @@ public class ShopPanel : UIObject
 
     private void InitFireworkPanel()
     {
-        List<Firework> fireWordList = SaveStatic.GetFireWorkList();
+        List<Firework> fireworkList = SaveStatic.GetFireWorkList();
         GameObject go = Mgr.assetMgr.LoadFromResource<GameObject>(eAssetType.Prefab, SHOPFIREWORKITEMNAME);
-        for (int i = 0; i < fireWordList.Count; i++)
+        for (int i = 0; i < fireworkList.Count; i++)
         {
             GameObject item = GameObject.Instantiate(go);
             item.transform.SetParent(m_panel.ShopContentGroup);
@@ -93,7 +93,7 @@ public class ShopPanel : UIObject
             // Adds the component when the prefab lacks it, so every spawned item can take the
             // space reminder callback.
             ShopFireworkItemCom shopFireworkItemCom = item.GetMissingComponent<ShopFireworkItemCom>();
-            shopFireworkItemCom.Init(fireWordList[i]);
+            shopFireworkItemCom.Init(fireworkList[i]);
             shopFireworkItemCom.ShowEnoughSpaceRemindCb = ShowEnoughSpaceRemind;
         }
     }

@@ -48,11 +48,11 @@ public class SpeedUpPanel : UIObject
     {
         // Reward slots come in hierarchy order, and both the save flags and the payout multipliers
         // rely on that order. Inactive children are skipped.
-        SpeedUpAwardCom[] achievementItems = m_panel.MoneyGroupContent.GetComponentsInChildren<SpeedUpAwardCom>();
+        SpeedUpAwardCom[] awardComs = m_panel.MoneyGroupContent.GetComponentsInChildren<SpeedUpAwardCom>();
         speedUpAwardList = new List<SpeedUpAwardCom>();
-        for (int i = 0; i < achievementItems.Length; i++)
+        for (int i = 0; i < awardComs.Length; i++)
         {
-            speedUpAwardList.Add(achievementItems[i]);
+            speedUpAwardList.Add(awardComs[i]);
         }
         speedUpAwardNum = SaveStatic.GetSpeedUpAwardNum();
         // When the counts differ, no slot is wired up, and the multipliers and progress checks are
@@ -73,13 +73,13 @@ public class SpeedUpPanel : UIObject
 
         // Rewards scale with offline income. For example, with 10 per minute the five slots pay
         // 200, 300, 500, 700 and 1000.
-        long clickOfflineReward = SaveStatic.GetFireworkOfflinePerMinu(SaveStatic.GetCurrentItemType());
+        long offlinePerMinute = SaveStatic.GetFireworkOfflinePerMinu(SaveStatic.GetCurrentItemType());
 
-        speedUpAwardList[0].InitMoneyText(clickOfflineReward * 20);
-        speedUpAwardList[1].InitMoneyText(clickOfflineReward * 30);
-        speedUpAwardList[2].InitMoneyText(clickOfflineReward * 50);
-        speedUpAwardList[3].InitMoneyText(clickOfflineReward * 70);
-        speedUpAwardList[4].InitMoneyText(clickOfflineReward * 100);
+        speedUpAwardList[0].InitMoneyText(offlinePerMinute * 20);
+        speedUpAwardList[1].InitMoneyText(offlinePerMinute * 30);
+        speedUpAwardList[2].InitMoneyText(offlinePerMinute * 50);
+        speedUpAwardList[3].InitMoneyText(offlinePerMinute * 70);
+        speedUpAwardList[4].InitMoneyText(offlinePerMinute * 100);
     }
 
     void OnClickSpeedUpAwardBtn(SpeedUpAwardCom sAward)

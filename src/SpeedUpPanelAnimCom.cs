@@ -20,9 +20,9 @@ public class SpeedUpPanelAnimCom : MonoBehaviour {
 		if (!finishChangeImg) {
 			// Fills over 0.7 game seconds, so 0.35 s gives 0.5. fillAmount clamps values above 1,
 			// and the text appears once the bar is full.
-			float process = (TimeScaleStatic.inst.GetGameTime () - startTime) / 0.7f;
-			speedUpImg.fillAmount = process;
-			if (process >= 1) {
+			float progress = (TimeScaleStatic.inst.GetGameTime () - startTime) / 0.7f;
+			speedUpImg.fillAmount = progress;
+			if (progress >= 1) {
 				finishChangeImg = true;
 				speedUpText.gameObject.SetActive (true);
 			}

@@ -186,12 +186,12 @@ public class DataRow : List<string>
     public float[] Pull(float[] t)
     {
         string[] strs = Pull().Split(',');
-        float[] pet_ids = new float[strs.Length];
+        float[] values = new float[strs.Length];
         for (int i = 0; i < strs.Length; i++)
         {
-            pet_ids[i] = float.Parse(strs[i]);
+            values[i] = float.Parse(strs[i]);
         }
-        return pet_ids;
+        return values;
     }
     /// <summary>
     /// 拉去整形数组
@@ -201,12 +201,12 @@ public class DataRow : List<string>
     public int[] Pull(int[] t)
     {
         string[] strs = Pull().Split(',');
-        int[] pet_ids = new int[strs.Length];
+        int[] values = new int[strs.Length];
         for (int i = 0; i < strs.Length; i++)
         {
-            pet_ids[i] = int.Parse(strs[i]);
+            values[i] = int.Parse(strs[i]);
         }
-        return pet_ids;
+        return values;
     }
     /// <summary>
     /// 拉去字符串

@@ -61,7 +61,7 @@ public class TimeScaleTweenCom : MonoBehaviour
         }
     }
 
-    static public bool IsTimeScaleing()
+    static public bool IsTimeScaling()
     {
         return inst !=null;
     }

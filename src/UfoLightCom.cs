@@ -15,11 +15,11 @@ public class UfoLightCom : MonoBehaviour {
     }
     private Image ufoImg;
     private float startTime;
-    private UfoLightState ufoLightLightState;
+    private UfoLightState currentLightState;
     private void Awake()
     {
         startTime = TimeScaleStatic.inst.GetGameTime();
-        ufoLightLightState = UfoLightState.Hide;
+        currentLightState = UfoLightState.Hide;
         ufoImg = GetComponent<Image>();
     }
 
@@ -28,7 +28,7 @@ public class UfoLightCom : MonoBehaviour {
 	}
 	
 	void Update () {
-        switch (ufoLightLightState)
+        switch (currentLightState)
         {
             case UfoLightState.Hide:
                 // Leaving Hide sets alpha to 0 and leaving Light sets it to 1. Each state names
@@ -39,7 +39,7 @@ public class UfoLightCom : MonoBehaviour {
                     c.a = 0;
                     ufoImg.color = c;
                     startTime = TimeScaleStatic.inst.GetGameTime();
-                    ufoLightLightState = UfoLightState.Light;
+                    currentLightState = UfoLightState.Light;
                 }
                 break;
             case UfoLightState.Light:
@@ -49,7 +49,7 @@ public class UfoLightCom : MonoBehaviour {
                     c.a = 1;
                     ufoImg.color = c;
                     startTime = TimeScaleStatic.inst.GetGameTime();
-                    ufoLightLightState = UfoLightState.Hide;
+                    currentLightState = UfoLightState.Hide;
                 }
                 break;
             default:
