@@ -20,7 +20,7 @@ public class AdFireworkUpPanel : UIObject
         m_panel.WatchVideoBtn.onClick.AddListener(OnClickWatchVideoBtn);
         m_panel.EnsureBtn.onClick.AddListener(OnClickCloseBtn);
         // Records the open time in game time, which the close button compares against.
-        openTime = MonoSingleton<TimeScaleStatic>.inst.GetGameTime();
+        openTime = TimeScaleStatic.inst.GetGameTime();
     }
 
     public override void Close()
@@ -54,7 +54,7 @@ public class AdFireworkUpPanel : UIObject
                 Mgr.analyMgr.Event("AdUpFirework");
                 if (OnWatchVideo != null) OnWatchVideo(true, currentFirework);
                 Mgr.uiMgr.Close<AdFireworkUpPanel>();
-            }, "LevelUpRewardVideo");
+            }, Const.LEVELUP_REWARD_EVT);
         }
     }
 
@@ -62,7 +62,7 @@ public class AdFireworkUpPanel : UIObject
     {
         // Taps within 0.5 s of opening are ignored, so a tap meant for the screen underneath does
         // not dismiss the panel.
-        if (MonoSingleton<TimeScaleStatic>.inst.GetGameTime() - openTime >= 0.5f) {
+        if (TimeScaleStatic.inst.GetGameTime() - openTime >= 0.5f) {
             if (OnWatchVideo != null) OnWatchVideo(false, currentFirework);
             Mgr.uiMgr.Close<AdFireworkUpPanel>();
         }

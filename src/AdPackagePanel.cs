@@ -21,7 +21,7 @@ public class AdPackagePanel : UIObject
 			m_panel.WatchVideoBtn.interactable = false;
 		}
 		needCheckAd = true;
-		lastCheckADTime = MonoSingleton<TimeScaleStatic>.inst.GetGameTime();
+		lastCheckADTime = TimeScaleStatic.inst.GetGameTime();
 		openTime = lastCheckADTime;
 	}
 
@@ -45,9 +45,9 @@ public class AdPackagePanel : UIObject
 	{
 		// Polls ad readiness at most every 0.5 s of game time rather than every frame, so the
 		// button follows an ad becoming ready or unavailable while the panel is open.
-		if (needCheckAd && MonoSingleton<TimeScaleStatic>.inst.GetGameTime() - lastCheckADTime > 0.5f)
+		if (needCheckAd && TimeScaleStatic.inst.GetGameTime() - lastCheckADTime > 0.5f)
 		{
-			lastCheckADTime = MonoSingleton<TimeScaleStatic>.inst.GetGameTime();
+			lastCheckADTime = TimeScaleStatic.inst.GetGameTime();
 			m_panel.WatchVideoBtn.interactable = Mgr.adMgr.IsRADReady();
 		}
 	}
@@ -65,7 +65,7 @@ public class AdPackagePanel : UIObject
 				EvtDispatcher.Trigger(Events.OnGetAdPackage);
 				EvtDispatcher.Trigger(Events.OnReadyToGetAdPackage);
 				Mgr.uiMgr.Close<AdPackagePanel>();
-			}, "UFORewardVideo");
+			}, Const.UFO_REWARD_EVT);
 		}
 	}
 
@@ -73,7 +73,7 @@ public class AdPackagePanel : UIObject
 	{
 		// Clicks within 0.5 s of opening are ignored, so the panel cannot be dismissed
 		// immediately.
-		if (MonoSingleton<TimeScaleStatic>.inst.GetGameTime() - openTime >= 0.5f)
+		if (TimeScaleStatic.inst.GetGameTime() - openTime >= 0.5f)
 		{
 			SupportBehavior.inst.m_onUpdate.Remove(OnUpdate);
 			Mgr.audioMgr.PlayBackwards();

@@ -184,7 +184,7 @@ public class ChapterCom : BaseFSMCom
             // when no slot is free, so a full grid skips that round.
             if ((int)SaveStatic.GetCurrentItemType() >= 3
             && TimeScaleStatic.inst.GetGameTime() - startTime >= 1
-            && TimeScaleStatic.inst.GetGameTime() - sendFireworkTime >= 30
+            && TimeScaleStatic.inst.GetGameTime() - sendFireworkTime >= Const.SENDFIREWORK_CD
             && Mgr.uiMgr.GetTotalUILayer() == canvasSortOrder)
             {
                 sendFireworkTime = TimeScaleStatic.inst.GetGameTime();
@@ -278,9 +278,9 @@ public class ChapterCom : BaseFSMCom
         // fireworkUpTime starts at startTime, so the first offer comes after 5 minutes.
         int canBuyid = FireworkModel.inst.GetCanBuyFireworkId();
         ItemType canBuyType = FireworkModel.inst.GetTypeWithId(canBuyid);
-        if((int)canBuyType>=6
+        if((int)canBuyType>=Const.FIREWORK_UP_INIT_LEVEL
             &&type != canBuyType
-            && TimeScaleStatic.inst.GetGameTime() - fireworkUpTime >= 300f
+            && TimeScaleStatic.inst.GetGameTime() - fireworkUpTime >= Const.FIREWORK_UP_CD
             && Mgr.adMgr.IsRADReady())
         {
             fireworkUpTime = TimeScaleStatic.inst.GetGameTime();
@@ -341,8 +341,7 @@ public class ChapterCom : BaseFSMCom
             CreateItem(num, type2, 0, true);
         }
         float reduceCost = SaveStatic.GetReduceCostShopResult(SaveStatic.GetReduceCostShopLv());
-        long coin = 0;
-        coin = SaveStatic.GetCoin() - SaveStatic.GetFireworkCost(f, reduceCost);
+        long coin = SaveStatic.GetCoin() - SaveStatic.GetFireworkCost(f, reduceCost);
         bool canLevelUp = GetExperience();
         SaveStatic.BuyFirework(buyId, false, coin, ownExperience, level);
         EvtDispatcher.Trigger(Events.OnGetExperience);
@@ -576,7 +575,7 @@ public class ChapterCom : BaseFSMCom
             {
                 // Refusing to recycle the newest type does not end the drop: the item still goes
                 // through the normal move below.
-                mainPanel.ShowEnoughSpaceRemind("We Suggest You Don't Remove Newest Firework");
+                mainPanel.ShowEnoughSpaceRemind(Const.REMOVENEWESTFIREWORK);
             }
         }
 
@@ -726,7 +725,7 @@ public class ChapterCom : BaseFSMCom
             long cost = SaveStatic.GetFireworkCost(temDic[currentId], reduceCost);
             // The refund is 20 % of the firework's cost, truncated. A cost of 1000 gives 200, and
             // a cost of 4 gives 0.
-            SaveStatic.SetCoin(SaveStatic.GetCoin() + (long)(cost * 0.2f));
+            SaveStatic.SetCoin(SaveStatic.GetCoin() + (long)(cost * Const.RECYCLE_RATE));
         }
         ic.gameObject.SetActive(false);
         Destroy(ic.gameObject);

@@ -38,8 +38,7 @@ public class ChapterModel
     /// <returns></returns>
     public static int GetProjectileCountWithId(int lv)
     {
-        int projectileCount = 1;
-        return projectileCount;
+        return 1;
     }
 }
 

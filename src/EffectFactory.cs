@@ -72,8 +72,7 @@ public class EffectFactory
             }
         }
         // Projectiles live 10 seconds, while the other effects live 5.
-        Transform obj = CreateEffAt(go, t, p, Vector3.zero, effectName, 10,-1);
-        return obj;
+        return CreateEffAt(go, t, p, Vector3.zero, effectName, 10,-1);
     }
 
     public Transform PlayMuzzle(Vector3 p, Transform t)
@@ -89,8 +88,7 @@ public class EffectFactory
             }
 
         }
-        Transform obj = CreateEffAt(go, t, p, Vector3.zero, effectName, 5f, -1);
-        return obj;
+        return CreateEffAt(go, t, p, Vector3.zero, effectName, 5f, -1);
     }
 
     public Transform PlayBlast(Vector3 p, Transform t,int id)
@@ -106,8 +104,7 @@ public class EffectFactory
                 go = prefabs[effectName];
             }
         }
-        Transform obj = CreateEffAt(go, t, p, Vector3.zero, effectName, 5f, -1);
-        return obj;
+        return CreateEffAt(go, t, p, Vector3.zero, effectName, 5f, -1);
     }
 
     public Transform PlayMergeEff(Vector3 p,Transform t)
@@ -122,8 +119,7 @@ public class EffectFactory
                 go = prefabs[effectName];
             }
         }
-        Transform obj = CreateEffAt(go, t, p, Vector3.zero, effectName, 5f, -1);
-        return obj;
+        return CreateEffAt(go, t, p, Vector3.zero, effectName, 5f, -1);
     }
 
     public Transform PlayGetExperienceEff (Vector3 p, Transform t)
@@ -138,8 +134,7 @@ public class EffectFactory
                 go = prefabs[effectName];
             }
         }
-        Transform obj = CreateEffAt(go, t, p, Vector3.zero, effectName, 5f, -1);
-        return obj;
+        return CreateEffAt(go, t, p, Vector3.zero, effectName, 5f, -1);
     }
 
     public Transform PlayPackageEff(Vector3 p, Transform t)
@@ -178,8 +173,7 @@ public class EffectFactory
                 go = prefabs[effectName];
             }
         }
-        Transform obj = CreateEffAt(go, t, p, Vector3.zero, effectName, 5f, -1);
-        return obj;
+        return CreateEffAt(go, t, p, Vector3.zero, effectName, 5f, -1);
     }
 
     public Transform PlayGetCoinBlastEffect(Vector3 p, Transform t)
@@ -194,8 +188,7 @@ public class EffectFactory
                 go = prefabs[effectName];
             }
         }
-        Transform obj = CreateEffAt(go, t, p, Vector3.zero, effectName, 5f, -1);
-        return obj;
+        return CreateEffAt(go, t, p, Vector3.zero, effectName, 5f, -1);
     }
 
     public Transform PlayRecycleEffect(Vector3 p, Transform t)
@@ -210,8 +203,7 @@ public class EffectFactory
                 go = prefabs[effectName];
             }
         }
-        Transform obj = CreateEffAt(go, t, p, Vector3.zero, effectName, 5f, -1);
-        return obj;
+        return CreateEffAt(go, t, p, Vector3.zero, effectName, 5f, -1);
     }
 
 

@@ -102,7 +102,6 @@ public class EventPermeate : MonoBehaviour, IPointerClickHandler, IPointerDownHa
     {
         List<RaycastResult> results = new List<RaycastResult>();
         EventSystem.current.RaycastAll(data, results);
-        GameObject current = data.pointerCurrentRaycast.gameObject;
 
         //当拖拽不释放时，每帧执行的事件将会不断向拖拽发起的目标物体执行
         if (currentEventType == EventType.OnDrag && onDragObj != null)

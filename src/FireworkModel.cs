@@ -44,8 +44,6 @@ public class FireworkModel
     /// </summary>
     public void Init()
     {
-		fireworkDataList = new List<FireworkData>();
-		// The new list is replaced at once by the proto data list.
 		fireworkDataList = Mgr.protoMgr.GetData().m_FireworkData;
 		for (int i = 0; i < fireworkDataList.Count; i++) 
 		{

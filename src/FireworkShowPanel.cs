@@ -22,7 +22,7 @@ public class FireworkShowPanel : UIObject
         {
             SaveStatic.AddForceGuideStep();
         }
-        openTime = MonoSingleton<TimeScaleStatic>.inst.GetGameTime();
+        openTime = TimeScaleStatic.inst.GetGameTime();
     }
 
     private void ChangeFireworkImg()
@@ -31,7 +31,7 @@ public class FireworkShowPanel : UIObject
         int id = FireworkModel.inst.GetIdWithType(type);
         // Offline income of this firework over the maximum, floored at 0.1 so a low tier still
         // shows a sliver. Example: 50 / 1000 = 0.05, shown as 0.1.
-        m_panel.RevenueSlider.value = Mathf.Max((float)((float)SaveStatic.GetOffline(id) / (float)SaveStatic.GetMaxOffline()), 0.1f);
+        m_panel.RevenueSlider.value = Mathf.Max((float)SaveStatic.GetOffline(id) / (float)SaveStatic.GetMaxOffline(), 0.1f);
         float minCd = SaveStatic.GetPlayFireworkMinCd();
         // Full when the cooldown equals the minimum, empty at twice the minimum. Example: min 2,
         // cd 3 gives 1 - 0.5 = 0.5.
@@ -51,7 +51,7 @@ public class FireworkShowPanel : UIObject
     private void OnClickEnsureBtn()
     {
         // Taps within 0.5 s of game time after opening do nothing, and the panel stays open.
-        if ((MonoSingleton<TimeScaleStatic>.inst.GetGameTime()-openTime) < 0.5f)
+        if ((TimeScaleStatic.inst.GetGameTime()-openTime) < 0.5f)
         {
             return;
         }

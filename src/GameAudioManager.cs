@@ -55,7 +55,6 @@ public class GameAudioManager : AudioManager {
 	/// 播放背景音乐
 	/// </summary>
 	public void PlayBGM(){
-		var soundName = bgm;
 		// bgmName must be set before SetBGMVol, which looks up the music source by this name.
 		bgmName = bgm;
         PlayMusic (bgm);
@@ -67,50 +66,43 @@ public class GameAudioManager : AudioManager {
 		// Each effect plays only while the saved sound setting is on; otherwise the call does
 		// nothing.
 		if (SaveStatic.GetSound()) {
-			var soundName = unlock;
-			PlaySound (soundName, true);
+			PlaySound (unlock, true);
 		}
 	}
 
     public void PlayLevelUp() {
 		if (SaveStatic.GetSound()) {
-			var soundName = levelUp;
-			PlaySound (soundName, true);
+			PlaySound (levelUp, true);
 		}
 	}
 
 	public void PlayExplodeCoins(){
 		if (SaveStatic.GetSound()) {
-			var soundName = explodeCoins;
-			PlaySound (soundName, true);
+			PlaySound (explodeCoins, true);
 		}
 	}
 
 	public void PlayChestExplode(){
 		if (SaveStatic.GetSound()) {
-			var soundName = chestExplode;
-			PlaySound (soundName, true);
+			PlaySound (chestExplode, true);
 		}
 	}
 
 	public void PlayBuyClip(){
 		if (SaveStatic.GetSound()) {
-			var soundName = buyClip;
-			PlaySound (soundName, true);
+			PlaySound (buyClip, true);
 		}
 	}
 
 	public void PlayButtonPress(){
 		if (SaveStatic.GetSound()) {
-			var soundName = buttonPress;
-			PlaySound (soundName, true);
+			PlaySound (buttonPress, true);
 		}
 	}
 
 	public void PlayBackwards(){
 		if (SaveStatic.GetSound()) {
-			var soundName = backwards;
-			PlaySound (soundName, true);
+			PlaySound (backwards, true);
 		}
 	}
 }

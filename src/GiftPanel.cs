@@ -41,7 +41,7 @@ public class GiftPanel : UIObject
             m_panel.WatchVideoBtn.interactable = false;
         }
         needCheckAd = true;
-        lastCheckADTime = MonoSingleton<TimeScaleStatic>.inst.GetGameTime();
+        lastCheckADTime = TimeScaleStatic.inst.GetGameTime();
         giftPanelLightGroupControlCom = m_panel.giftPanelLightGroupControlCom;
         giftPanelLightGroupControlCom.ShowAllBlink();
         openTime = lastCheckADTime;
@@ -120,9 +120,9 @@ public class GiftPanel : UIObject
         if (needCheckAd)
         {
             // Ad readiness is polled at most every 0.5 s of game time, not every frame.
-            if (MonoSingleton<TimeScaleStatic>.inst.GetGameTime() - lastCheckADTime > 0.5f)
+            if (TimeScaleStatic.inst.GetGameTime() - lastCheckADTime > 0.5f)
             {
-                lastCheckADTime = MonoSingleton<TimeScaleStatic>.inst.GetGameTime();
+                lastCheckADTime = TimeScaleStatic.inst.GetGameTime();
                 m_panel.WatchVideoBtn.interactable = Mgr.adMgr.IsRADReady();
             }
         }
@@ -143,7 +143,7 @@ public class GiftPanel : UIObject
             Mgr.adMgr.ShowRAD(delegate (bool flag) {
                 Mgr.analyMgr.Event("AdGift");
                 OnRotatePlate();
-            }, "UFORewardVideo");
+            }, Const.UFO_REWARD_EVT);
         }
         else if (isGuide)
         {
@@ -154,7 +154,7 @@ public class GiftPanel : UIObject
 
     private void OnClickCloseBtn()
     {
-        if ((MonoSingleton<TimeScaleStatic>.inst.GetGameTime() - openTime) < 0.5f)
+        if ((TimeScaleStatic.inst.GetGameTime() - openTime) < 0.5f)
         {
             return;
         }

@@ -27,7 +27,7 @@ public class GiftShowPanel : UIObject
         doubleImg = Mgr.assetMgr.LoadFromResource<Sprite>(eAssetType.Texture, "Gift/gift_double");
         fireworkImg = Mgr.assetMgr.LoadFromResource<Sprite>(eAssetType.Texture, "Gift/gift_firework");
         speedImg = Mgr.assetMgr.LoadFromResource<Sprite>(eAssetType.Texture, "Gift/gift_speed");//加载资源
-        openTime = MonoSingleton<TimeScaleStatic>.inst.GetGameTime();
+        openTime = TimeScaleStatic.inst.GetGameTime();
         m_panel.EnsureBtn.onClick.AddListener(CloseShowReward);
     }
 
@@ -137,7 +137,7 @@ public class GiftShowPanel : UIObject
     private void CloseShowReward()
     {
         // Taps within 0.5 s of opening are ignored and the panel stays open.
-        if ((MonoSingleton<TimeScaleStatic>.inst.GetGameTime() - openTime) < 0.5f)
+        if ((TimeScaleStatic.inst.GetGameTime() - openTime) < 0.5f)
         {
             return;
         }

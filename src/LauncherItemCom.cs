@@ -78,7 +78,7 @@ public class LauncherItemCom : IItemContainer
     public void SetSpeedUpBuffResult(bool b)
     {
         // A speed buff of 2 doubles the fill rate, which halves the effective cooldown.
-        speedUpBuff = b ? 2 : 1;
+        speedUpBuff = b ? Const.RATE_SPEEDUP : 1;
     }
 
     public void SetAddRevenueBuffResult(bool b)
@@ -182,7 +182,7 @@ public class LauncherItemCom : IItemContainer
             EffectFactory.inst.DisposeGetCoinEffect();
             t1.Kill();
         };
-        Transform t2 = EffectFactory.inst.PlayGetCoinBlastEffect(effectParent.InverseTransformPoint(transform.position), effectParent);
+        EffectFactory.inst.PlayGetCoinBlastEffect(effectParent.InverseTransformPoint(transform.position), effectParent);
     }
 
     private Vector3 GetCreateProjectilePos()

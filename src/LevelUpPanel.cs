@@ -24,7 +24,7 @@ public class LevelUpPanel : UIObject
         ShowReward();
         // Recorded after the reward is shown so the confirm button can ignore taps in the first
         // half second.
-        openTime = MonoSingleton<TimeScaleStatic>.inst.GetGameTime();
+        openTime = TimeScaleStatic.inst.GetGameTime();
     }
     private void ShowReward()
     {
@@ -77,7 +77,7 @@ public class LevelUpPanel : UIObject
                 Mgr.analyMgr.Event("AdLevelUpCoin");
                 SaveStatic.SetCoin(SaveStatic.GetCoin() + normalCoin);
                 Mgr.uiMgr.Close<LevelUpPanel>(false);
-            },"LevelUpRewardVideo");
+            },Const.LEVELUP_REWARD_EVT);
         }
     }
     /// <summary>
@@ -154,7 +154,7 @@ public class LevelUpPanel : UIObject
     {
         // Ignores taps within 0.5 s of opening so a tap carried over from gameplay cannot close
         // the screen at once.
-        if (MonoSingleton<TimeScaleStatic>.inst.GetGameTime() - this.openTime < 0.5f) { return; }
+        if (TimeScaleStatic.inst.GetGameTime() - this.openTime < 0.5f) { return; }
         Mgr.uiMgr.Close<LevelUpPanel>(false);
     }
     public override void Close()

@@ -65,7 +65,7 @@ public class MainPanel : PririTo.UIObject
         m_panel.BgBehindLight.gameObject.SetActive(false);
         m_panel.GroundLight.gameObject.SetActive(false);
         // Starts the three-second cooldown for the rare tower flash from panel open.
-        closeTowerTime = MonoSingleton<TimeScaleStatic>.inst.GetGameTime();
+        closeTowerTime = TimeScaleStatic.inst.GetGameTime();
         // Delayed 0.1 s so the level indicator has its final layout position before it is turned
         // into effect-group local space as the experience effect's target.
         SupportBehavior.inst.AddCbAfter(0.1f, delegate ()
@@ -146,7 +146,7 @@ public class MainPanel : PririTo.UIObject
         bool isBought = (bool)args[1];
         if (!isBought)
         {
-            ShowEnoughSpaceRemind("No More Parking Spaces");
+            ShowEnoughSpaceRemind(Const.NOENOUGH_PARKSPACE);
         }
     }
 
@@ -211,14 +211,14 @@ public class MainPanel : PririTo.UIObject
         {
             case BgLightTowerState.Open:
                 // Fill grows linearly: 0.05 s into the 0.1 s open phase gives a fill of 0.5.
-                float openWaitTime = MonoSingleton<TimeScaleStatic>.inst.GetGameTime() - changeWindowLightTime;
+                float openWaitTime = TimeScaleStatic.inst.GetGameTime() - changeWindowLightTime;
                 if (openWaitTime > BGLIGHTTOWER_OPENTIME)
                 {
                     m_panel.BgLight.fillAmount = 1;
                     m_panel.BgBehindLight.gameObject.SetActive(true);
                     m_panel.GroundLight.gameObject.SetActive(true);
                     currentLightTowerState = BgLightTowerState.WaitToClose;
-                    changeWindowLightTime = MonoSingleton<TimeScaleStatic>.inst.GetGameTime();
+                    changeWindowLightTime = TimeScaleStatic.inst.GetGameTime();
                 }
                 else
                 {
@@ -226,22 +226,22 @@ public class MainPanel : PririTo.UIObject
                 }
                 break;
             case BgLightTowerState.WaitToClose:
-                float waitCloseWaitTime = MonoSingleton<TimeScaleStatic>.inst.GetGameTime() - changeWindowLightTime;
+                float waitCloseWaitTime = TimeScaleStatic.inst.GetGameTime() - changeWindowLightTime;
                 if (waitCloseWaitTime > BGLIGHTTOWER_WAITTOCLOSETIME)
                 {
                     currentLightTowerState = BgLightTowerState.Close;
-                    changeWindowLightTime = MonoSingleton<TimeScaleStatic>.inst.GetGameTime();
+                    changeWindowLightTime = TimeScaleStatic.inst.GetGameTime();
                 }
                 break;
             case BgLightTowerState.Close:
-                float closeWaitTime = MonoSingleton<TimeScaleStatic>.inst.GetGameTime() - changeWindowLightTime;
+                float closeWaitTime = TimeScaleStatic.inst.GetGameTime() - changeWindowLightTime;
                 if (closeWaitTime > BGLIGHTTOWER_CLOSETIME)
                 {
                     m_panel.BgLight.fillAmount = (0);
                     m_panel.BgBehindLight.gameObject.SetActive(false);
                     m_panel.GroundLight.gameObject.SetActive(false);
                     currentLightTowerState = BgLightTowerState.None;
-                    changeWindowLightTime = MonoSingleton<TimeScaleStatic>.inst.GetGameTime();
+                    changeWindowLightTime = TimeScaleStatic.inst.GetGameTime();
                 }
                 else
                 {
@@ -273,7 +273,7 @@ public class MainPanel : PririTo.UIObject
         }
         else
         {
-            getExpTrans.localPosition = Vector3.Lerp(currentPos, getExpTransDes, MonoSingleton<TimeScaleStatic>.inst.GetGameTimeDeltaTime() * 2.5f);
+            getExpTrans.localPosition = Vector3.Lerp(currentPos, getExpTransDes, TimeScaleStatic.inst.GetGameTimeDeltaTime() * 2.5f);
         }
     }
     private void OnGetExperience(object[] args)
@@ -310,7 +310,7 @@ public class MainPanel : PririTo.UIObject
         else
         {
             Mgr.audioMgr.PlayButtonPress();
-            ShowEnoughSpaceRemind("No Enough Money");
+            ShowEnoughSpaceRemind(Const.NOENOUGH_MONEY);
         }
     }
 
@@ -459,7 +459,7 @@ public class MainPanel : PririTo.UIObject
     private void ShowTowerLight()
     {
         currentLightTowerState = BgLightTowerState.Open;
-        changeWindowLightTime = MonoSingleton<TimeScaleStatic>.inst.GetGameTime();
+        changeWindowLightTime = TimeScaleStatic.inst.GetGameTime();
         RandomLightTower();
     }
 
@@ -469,13 +469,13 @@ public class MainPanel : PririTo.UIObject
         // game time have passed since the last flash ended.
         int randLight = UnityEngine.Random.Range(0, 6);
         if (randLight == 0 && !m_panel.BgLightTower.enabled
-            && MonoSingleton<TimeScaleStatic>.inst.GetGameTime() - closeTowerTime > 3)
+            && TimeScaleStatic.inst.GetGameTime() - closeTowerTime > 3)
         {
             m_panel.BgLightTower.enabled = true;
             SupportBehavior.inst.AddCbAfter(0.1f, delegate ()
             {
                 m_panel.BgLightTower.enabled = false;
-                closeTowerTime = MonoSingleton<TimeScaleStatic>.inst.GetGameTime();
+                closeTowerTime = TimeScaleStatic.inst.GetGameTime();
             });
         }
     }
@@ -503,7 +503,7 @@ public class MainPanel : PririTo.UIObject
                 max = value;
             }
         }
-        return Mathf.Max(5, (int)((float)itype / (float)max * windowLightComList.Count));
+        return Mathf.Max(5, (int)((float)itype / max * windowLightComList.Count));
     }
     public override void Close()
     {

@@ -79,9 +79,9 @@ public class Mgr {
         Add(localizationMgr);
 
         List<string> bannerIdList = new List<string>() {
-            "YOUR_BANNER_AD_UNIT_ID",
+            Const.BANNER_AD1,
         };
-        List<string> interstitialIdList = new List<string>() { "YOUR_INTERSTITIAL_AD_UNIT_ID" };
+        List<string> interstitialIdList = new List<string>() { Const.INTERSTITIAL_AD1 };
         List<string> rewardedVideoIdList = new List<string>() { Const.REWARD_VIDEO_AD1 };
         Add(adMgr = new GameADManager(bannerIdList, interstitialIdList, rewardedVideoIdList));
         Add(audioMgr = new GameAudioManager(assetMgr, saveMgr));

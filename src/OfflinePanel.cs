@@ -77,7 +77,7 @@ public class OfflinePanel : UIObject
                 Mgr.analyMgr.Event("AdOffline");
                 SaveStatic.SetCoin(SaveStatic.GetCoin() + totalMoney * 2);
                 Mgr.uiMgr.Close<OfflinePanel>(false);
-            }, "OfflineRewardVideo");
+            }, Const.OFFLINE_REWARD_EVT);
         }
         else
         {

@@ -35,7 +35,7 @@ public class ProjectileMoveScript : MonoBehaviour
     {
         if (canMove && speed != 0)
         {
-            float moveTime = MonoSingleton<TimeScaleStatic>.inst.GetGameTimeDeltaTime();
+            float moveTime = TimeScaleStatic.inst.GetGameTimeDeltaTime();
             transform.localPosition += direction * speed * moveTime;
 
             // Steps of at most 9 units (300 a second, the step capped at 0.03 s) cannot jump the

@@ -67,7 +67,7 @@ public class RegionShowPanel : UIObject
         m_panel.EnoughSpaceRemind.gameObject.SetActive(true);
         m_panel.RemindImgAnim.DORestart();
         m_panel.RemindTextAnim.DORestart();
-        m_panel.EnoughSpaceRemindText.text = "Functions are under construction...";
+        m_panel.EnoughSpaceRemindText.text = Const.REGION_OTHER;
     }
 
     /// <summary>

@@ -32,7 +32,7 @@ public class RollNumCom : MonoBehaviour
         currentState = eRollNumState.Wait;
         // Speed changes by 267 per row passed, so three steps reach the 800 cap and three more
         // bring it to zero.
-        countedDecelerate = Mathf.CeilToInt((float)MAX_ROLL_SPEED / 3f);
+        countedDecelerate = Mathf.CeilToInt(MAX_ROLL_SPEED / 3f);
         // Row spacing comes from the prefab height rather than NUM_HEIGHT.
         num_height = prefab.GetComponent<RectTransform>().rect.size.y;
     }
@@ -197,8 +197,7 @@ public class RollNumCom : MonoBehaviour
     /// <param name="ypos"></param>
     void ResetObj(GameObject obj, string txt, float ypos)
     {
-        Text text;
-        text = obj.transform.Find("TextNum").GetComponent<Text>();
+        Text text = obj.transform.Find("TextNum").GetComponent<Text>();
         text.text = txt;
         obj.transform.SetParent(prefab.transform.parent);
         obj.transform.localScale = Vector3.one;

@@ -116,8 +116,7 @@ public class SaveStatic
     {
         // The id is ignored and every firework shares the same 5 second cd.
         // GetFireworkOfflinePerMinu divides by this value, so it must stay above zero.
-        float cd = 5f;
-        return cd;
+        return 5f;
     }
 
     //获取放烟花的最小cd
@@ -418,7 +417,7 @@ public class SaveStatic
     public static long GetMaxOffline()
     {
         // This is 10 * 2^10 = 10240.
-        return (long)(10 * Mathf.Pow(2, 10));
+        return (long)(Const.INIT_OFFLINE * Mathf.Pow(Const.FRICTION_OFFLINE, 10));
     }
 
     //获取发射器矩阵
@@ -470,8 +469,7 @@ public class SaveStatic
     public static void AddEmptyItemArray(int num)
     {
         PlayerInfo p = Mgr.saveMgr.Load<PlayerInfo>();
-        int finalNum = 0;
-        finalNum = p.emptyItemNum + num;
+        int finalNum = p.emptyItemNum + num;
         // Adding 0 returns before any slot is touched.
         if (finalNum == p.emptyItemNum)
             return;
@@ -537,14 +535,14 @@ public class SaveStatic
     {
         // The experience needed for a level doubles each level: level 1 needs 10, level 3 needs
         // 40.
-        return 10 * Mathf.Pow(2, GetLevel() - 1);
+        return Const.INIT_TOTALEXPERIENCE * Mathf.Pow(Const.FRICTION_TOTALEXPERIENCE, GetLevel() - 1);
     }
 
     //获取合成所需经验
     public static float GetMergeExperience()
     {
         // Merge experience grows 1.5 times per level: level 1 gives 1, level 3 gives 2.25.
-        return Mathf.Pow(1.5f, GetLevel() - 1);
+        return Mathf.Pow(Const.FRICTION_MERGEEXPERIENCE, GetLevel() - 1);
     }
 
     //获取已拥有经验

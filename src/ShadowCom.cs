@@ -48,7 +48,7 @@ public class ShadowCom : MonoBehaviour
 
     static public GameObject CreateShadow(float p, Transform t, Ground g)
     {
-        GameObject s = Mgr.assetMgr.LoadFromResource<GameObject>(eAssetType.Prefab, SHADOW_PREFAB_PATH) as GameObject;
+        GameObject s = Mgr.assetMgr.LoadFromResource<GameObject>(eAssetType.Prefab, SHADOW_PREFAB_PATH);
         // The loaded prefab gets a ShadowCom if it has none.
         s.GetMissingComponent<ShadowCom>().m_plusValue = p;
         s.GetComponent<ShadowCom>().m_target = t;

@@ -126,7 +126,7 @@ public class ShopFireworkItemCom : MonoBehaviour {
 			buyBtnState = BuyBtnState.Unlock;
 			// Only the newest buyable type (exactly C-2) can go free by video, and only once C-2
 			// reaches 8.
-			if ((int) SaveStatic.GetCurrentItemType () - 2 >= 8 && FireworkModel.inst.GetTypeWithId (firework.id) == SaveStatic.GetCurrentItemType () - 2) {
+			if ((int) SaveStatic.GetCurrentItemType () - 2 >= Const.NEWEST_FIREWORK_GET_INIT_LEVEL && FireworkModel.inst.GetTypeWithId (firework.id) == SaveStatic.GetCurrentItemType () - 2) {
 				btnCanShowAd = true;
 			}
 		} else if (FireworkModel.inst.GetTypeWithId (firework.id) > SaveStatic.GetCurrentItemType ()) {
@@ -195,8 +195,8 @@ public class ShopFireworkItemCom : MonoBehaviour {
 		if (!f.Equals (firework)) {
 			return;
 		}
-		bool flag = (bool) args[1];
-		if (flag) {
+		bool isBought = (bool) args[1];
+		if (isBought) {
 			Mgr.audioMgr.PlayBuyClip ();
 			if (buyBtnState == BuyBtnState.Unlock) {
 				if (SaveStatic.GetCoin () >= SaveStatic.GetFireworkCost (firework, reduceCost)) {
@@ -211,7 +211,7 @@ public class ShopFireworkItemCom : MonoBehaviour {
 		} else {
 			Mgr.audioMgr.PlayButtonPress ();
 			if (ShowEnoughSpaceRemindCb != null) {
-				ShowEnoughSpaceRemindCb( "No More Parking Spaces");
+				ShowEnoughSpaceRemindCb(Const.NOENOUGH_PARKSPACE);
 			}
 		}
 	}
@@ -231,7 +231,7 @@ public class ShopFireworkItemCom : MonoBehaviour {
 					GameStatic.ShowShopFreeFireworkStartTime = TimeScaleStatic.inst.GetGameTime ();
 					buyBtnState = BuyBtnState.Unlock;
 					SetBtnState ();
-				}, "NewestFireworkGetRewardVideo");
+				}, Const.NEWEST_FIREWORK_GET_REWARD_EVT);
 			}
 		}
 	}
@@ -252,7 +252,7 @@ public class ShopFireworkItemCom : MonoBehaviour {
 		}
 		
 		if ((buyBtnState == BuyBtnState.Unlock)&& btnCanShowAd) {
-			if (TimeScaleStatic.inst.GetGameTime() - GameStatic.ShowShopFreeFireworkStartTime >= 300) {
+			if (TimeScaleStatic.inst.GetGameTime() - GameStatic.ShowShopFreeFireworkStartTime >= Const.NEWEST_FIREWORK_GET_CD) {
 				buyBtnState = BuyBtnState.Video;
 				SetBtnState();
 			}

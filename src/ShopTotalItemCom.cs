@@ -140,7 +140,7 @@ public class ShopTotalItemCom : MonoBehaviour
                                 var shopOtherShowPanel = Mgr.uiMgr.Add<ShopOtherShowPanel>();
                                 shopOtherShowPanel.ShowReward(shopTotalItemType);
                             }
-                        }, "BuyTotalRevenueUpRewardVideo");
+                        }, Const.BUYTOTALREVENUEUP_REWARD_EVT);
                 }
 
                 break;
@@ -161,7 +161,7 @@ public class ShopTotalItemCom : MonoBehaviour
                                 var shopOtherShowPanel = Mgr.uiMgr.Add<ShopOtherShowPanel>();
                                 shopOtherShowPanel.ShowReward(shopTotalItemType);
                             }
-                        }, "BuyTotalRevenueUpRewardVideo");
+                        }, Const.BUYTOTALREVENUEUP_REWARD_EVT);
                 }
                 break;
             default:

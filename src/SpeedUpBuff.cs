@@ -34,7 +34,7 @@ public class SpeedUpBuff : MonoBehaviour
     public void GetSpeedUpBuff()
     {
         hasBuff = true;
-        PlayerStatic.SetSpeedUpDurationTime(PlayerStatic.GetSpeedUpDurationTime() + 120f);
+        PlayerStatic.SetSpeedUpDurationTime(PlayerStatic.GetSpeedUpDurationTime() + Const.CONST_SPEEDUPDURATIONTIME);
         if (PlayerStatic.GetSpeedUpBeginTime() == null)
         {
             PlayerStatic.SetSpeedUpBeginTime(TimeUtils.GetDateTimeStr());
@@ -60,8 +60,7 @@ public class SpeedUpBuff : MonoBehaviour
         var durationTime = PlayerStatic.GetSpeedUpDurationTime();
         var endTime = beginTime.AddSeconds(durationTime);
         var nowTime = TimeUtils.GetDateTime();
-        var dt = (float)TimeUtils.GetTimeSub(endTime, nowTime).TotalSeconds;
-        return dt;
+        return (float)TimeUtils.GetTimeSub(endTime, nowTime).TotalSeconds;
     }
     
     public float GetSpeedUpDurationTimeFloatPercent()
@@ -71,8 +70,7 @@ public class SpeedUpBuff : MonoBehaviour
         var endTime = beginTime.AddSeconds(durationTime);
         var nowTime = TimeUtils.GetDateTime();
         // This is the remaining seconds over 1200. For example, 600 s left gives 0.5.
-        var dt = (float)(TimeUtils.GetTimeSub(endTime, nowTime).TotalSeconds / 1200d);
-        return dt;
+        return (float)(TimeUtils.GetTimeSub(endTime, nowTime).TotalSeconds / Const.CONST_MAX_SPEEDUPDURATIONTIME);
     }
     
     private void RefreshSpeedUpBuff()

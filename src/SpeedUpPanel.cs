@@ -187,7 +187,7 @@ public class SpeedUpPanel : UIObject
                     Mgr.analyMgr.Event("AdSpeedUp");
                     speedUpBuff.GetSpeedUpBuff();
                 }
-                , "SpeedUpRewardVideo");
+                , Const.SPEEDUP_REWARD_EVT);
             }
         }
     }

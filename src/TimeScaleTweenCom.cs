@@ -25,7 +25,7 @@ public class TimeScaleTweenCom : MonoBehaviour
         {
             Time.timeScale = targetSpd;
             // The enemy time scale is only set at the end, not during the ramp.
-            MonoSingleton<TimeScaleStatic>.inst.SetEnemyTimeScale(targetSpd);
+            TimeScaleStatic.inst.SetEnemyTimeScale(targetSpd);
             if (callback!=null){ callback(); }            
             Dispose();
         }

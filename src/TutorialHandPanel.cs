@@ -31,14 +31,14 @@ public class TutorialHandPanel : UIObject
     public void WaveFromTo(Vector3 p1, Vector3 p2, LoopType loopType)
     {
         this.m_panel.handContainer.transform.localPosition = p1;
-        DG.Tweening.Tweener tw = this.m_panel.handContainer.transform.DOLocalMove(p2, 2.0f);
+        Tweener tw = this.m_panel.handContainer.transform.DOLocalMove(p2, 2.0f);
         tw.SetLoops(-1, loopType);
     }
 
     public void Click(Vector3 p1)
     {
         this.m_panel.handContainer.transform.localPosition = p1;
-        DG.Tweening.Tweener tw = this.m_panel.handContainer.transform.DOScale(1.5f, 1.0f);
+        Tweener tw = this.m_panel.handContainer.transform.DOScale(1.5f, 1.0f);
         tw.SetLoops(-1, LoopType.Yoyo);
     }
 

@@ -72,12 +72,12 @@ public class UfoPanel : UIObject
             {
                 Mgr.analyMgr.Event("AdUfo");
                 // Needs the buff set through InitAddRevenueBuff first.
-                addRevenueBuff.GetAddRevenueBuff(80f, 5);
+                addRevenueBuff.GetAddRevenueBuff(Const.CONST_ADDREVENUEDURATIONTIME, 5);
                 // Inside the first 0.5 s this close is ignored, so the panel stays open after the
                 // reward.
                 OnClickCloseBtn();
             }
-            , "UFORewardVideo");
+            , Const.UFO_REWARD_EVT);
         }
     }
 
