@@ -77,7 +77,7 @@ public class BezierFlyCom : MonoBehaviour
             float dis = Vector3.Distance(pos, transform.localPosition);
             // The control point sits at the midpoint, pushed a random third of the distance in any
             // direction; a 9-unit flight bends up to 3 units off the line.
-            Vector3 ctrlPos = (transform.localPosition + pos) / 2 + Random.onUnitSphere * (dis / 3); ;
+            Vector3 ctrlPos = (transform.localPosition + pos) / 2 + Random.onUnitSphere * (dis / 3);
             bezier = new Bezier(transform.localPosition, pos, ctrlPos, sec);
         }
         else
@@ -105,7 +105,7 @@ public class BezierFlyCom : MonoBehaviour
         if (!is2D)
         {
             float dis = Vector3.Distance(pos, transform.position);
-            Vector3 ctrlPos = (transform.position + pos) / 2 + Random.onUnitSphere * (dis / 3); ;
+            Vector3 ctrlPos = (transform.position + pos) / 2 + Random.onUnitSphere * (dis / 3);
             bezier = new Bezier(transform.position, pos, ctrlPos, sec);
         }
         else

@@ -8,19 +8,19 @@ public class NotificationUtils
     public NotificationUtils()
     {
     }
-    public static void AddNotificationRepeatHourAfterSec(string title, string context, long sec)
+    public static void AddNotificationRepeatHourAfterSec(string title, string content, long sec)
     {
-        Notifications.LocalNotifications.Schedule(title, context, sec, 60 * 60);
+        Notifications.LocalNotifications.Schedule(title, content, sec, 60 * 60);
     }
 
-    public static void AddNotificationRepeatMinAfterSec(string title, string context, long sec)
+    public static void AddNotificationRepeatMinAfterSec(string title, string content, long sec)
     {
-        Notifications.LocalNotifications.Schedule(title, context, sec, 60);
+        Notifications.LocalNotifications.Schedule(title, content, sec, 60);
     }
 
-    public static void AddNotificationRepeatDayAfterSec(string title, string context, long sec)
+    public static void AddNotificationRepeatDayAfterSec(string title, string content, long sec)
     {
-        Notifications.LocalNotifications.Schedule(title, context, sec, 24 * 60 * 60);
+        Notifications.LocalNotifications.Schedule(title, content, sec, 24 * 60 * 60);
     }
 
     public static void ClearAllNotification()

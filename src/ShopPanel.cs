@@ -73,8 +73,6 @@ public class ShopPanel : UIObject
     {
         CoinTextController.Inst.SetTextAnim(m_panel.CoinText, fromCoin, SaveStatic.GetCoin());
         m_panel.LevelText.text = SaveStatic.GetLevel().ToString();
-        // If both experience getters return integers, this division truncates and the slider sits
-        // at 0 until the level is full.
         m_panel.LevelSlider.value = SaveStatic.GetOwnExperience() / SaveStatic.GetTotalExperience();
         // The label says per minute, but the text shown ends in "/s".
         m_panel.CoinPerMinText.text = StringUtils.GetNumStr(GameStatic.CoinPerMin) + "/s";
