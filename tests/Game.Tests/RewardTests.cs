@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using PririTo;
 using Xunit;
 
-// Issue 7: rewards through rewarded videos (the stand-in network shows every video to the end) and
+// Rewards through rewarded videos (the stand-in network shows every video to the end) and
 // wall-clock buffs, played through the host from a finished-tutorial save.
 public class RewardTests
 {

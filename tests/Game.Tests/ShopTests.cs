@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using PririTo;
 using Xunit;
 
-// Issue 6: the shop (tabs, buying from the list, upgrades by video, the ad upgrade offer and the
+// The shop (tabs, buying from the list, upgrades by video, the ad upgrade offer and the
 // free newest firework), played through the host from a finished-tutorial save.
 public class ShopTests
 {
